@@ -1,0 +1,38 @@
+using System;
+using UnityScript.Lang;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+/// <summary>
+/// Any collider raises the gate, since there is no tag check.
+/// </summary>
+[Serializable]
+public class PortaoTeste : MonoBehaviour
+{
+	public Transform portao;
+
+	public PortaoTeste()
+	{
+	}
+
+	public virtual void OnTriggerEnter(Collider c)
+	{
+		// Entering sets the gate to y 7 and leaving sets it to y 4.
+		int num = 7;
+		Vector3 position = portao.position;
+		position.y = num;
+		portao.position = position;
+	}
+
+	public virtual void OnTriggerExit(Collider c)
+	{
+		int num = 4;
+		Vector3 position = portao.position;
+		position.y = num;
+		portao.position = position;
+	}
+
+	public virtual void Main()
+	{
+	}
+}

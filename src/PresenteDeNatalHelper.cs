@@ -1,0 +1,69 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class PresenteDeNatalHelper : MonoBehaviour
+{
+	public GameObject quadEsmeraldas;
+	public GameObject quadMoedas;
+	public TextMesh texto3d;
+	public TextMesh sombraTexto3d;
+	public ParticleEmitter particulas;
+	private GameObject jogador;
+
+	public virtual void Start()
+	{
+		jogador = GameObject.FindGameObjectWithTag("Player");
+	}
+
+	public virtual void Update()
+	{
+		// The label follows 1 unit above the player only while the text is shown.
+		if (texto3d.gameObject.activeInHierarchy && (bool)jogador)
+		{
+			gameObject.transform.position = jogador.transform.position + new Vector3(0, 1, 0);
+		}
+	}
+
+	public virtual void MostrarMoedas(int m)
+	{
+		quadMoedas.SetActive(true);
+		texto3d.color = Color.yellow;
+		// The "0,0" format adds group separators that follow the current culture. For example,
+		// 10000 shows as "+10,000".
+		texto3d.text = RuntimeServices.op_Addition("+" , m.ToString("0,0"));
+		// The shadow copies the main text so both always show the same value.
+		sombraTexto3d.text = texto3d.text;
+		texto3d.gameObject.SetActive(true);
+		particulas.Emit();
+		StartCoroutine(Desativar());
+	}
+
+	public virtual void MostrarEsmeraldas(int e)
+	{
+		quadEsmeraldas.SetActive(true);
+		texto3d.color = Color.green;
+		texto3d.text = RuntimeServices.op_Addition("+", e);
+		sombraTexto3d.text = texto3d.text;
+		texto3d.gameObject.SetActive(true);
+		particulas.Emit();
+		StartCoroutine(Desativar());
+	}
+
+	/// <summary>
+	/// Every call starts its own one-second timer. The earliest timer still running hides whatever
+	/// prize is showing at that moment.
+	/// </summary>
+	public virtual IEnumerator Desativar()
+	{
+		yield return new WaitForSeconds(1);
+		quadEsmeraldas.SetActive(false);
+		quadMoedas.SetActive(false);
+		texto3d.text = string.Empty;
+		sombraTexto3d.text = string.Empty;
+		texto3d.gameObject.SetActive(false);
+	}
+}

@@ -1,0 +1,48 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class SombraDoJogador : MonoBehaviour
+{
+	public Transform jogador;
+	private Vector3 escalaInicial;
+	private CapsuleCollider jogadorCollider;
+
+	public virtual void Start()
+	{
+		escalaInicial = transform.localScale;
+		jogadorCollider = (CapsuleCollider)jogador.gameObject.GetComponent(typeof(CapsuleCollider));
+	}
+
+	public virtual void Update()
+	{
+		float diffY;
+		float diffX;
+		float jogX = jogador.position.x;
+		Vector3 pos;
+		pos = transform.position;
+		pos.x = jogX;
+		transform.position = pos;
+		// diffY is how far the bottom of the player's collider sits above the shadow. While the
+		// player is above it, the shadow moves back in z by that gap. Otherwise z returns to 0.
+		diffY = jogadorCollider.bounds.min.y - transform.position.y;
+		if (diffY > 0)
+		{
+			float vy;
+			pos = transform.position;
+			pos.z = vy = -diffY;
+			transform.position = pos;
+		}
+		else
+		{
+			int vz;
+			pos = transform.position;
+			pos.z = vz = 0;
+			transform.position = pos;
+		}
+		diffX = jogador.position.y - transform.position.y;
+		// The shadow grows by half the height gap. For example, a player 2 units above adds 1 to
+		// both x and y.
+		transform.localScale = new Vector3(escalaInicial.x + diffX / 2, escalaInicial.y + diffX / 2, 1);
+	}
+}
