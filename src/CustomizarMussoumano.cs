@@ -140,7 +140,7 @@ public class CustomizarMussoumano : SubMenuPrincipal
 	/// <summary>
 	/// Anterior do mussoumano.
 	/// </summary>
-	protected override void ParteAnterior()
+	protected virtual void ParteAnterior()
 	{
 		Utilidades.SomDeAlternarBotoes();
 		indiceParte--;
@@ -156,7 +156,7 @@ public class CustomizarMussoumano : SubMenuPrincipal
 	/// <summary>
 	/// Proximo do mussoumano.
 	/// </summary>
-	protected override void ProximaParte()
+	protected virtual void ProximaParte()
 	{
 		Utilidades.SomDeAlternarBotoes();
 		indiceParte++;
@@ -174,7 +174,7 @@ public class CustomizarMussoumano : SubMenuPrincipal
 	/// <param name='tipo'>
 	/// Tipo.
 	/// </param>
-	protected override void TrocarParte(TipoDeParteMussoumano tipo)
+	protected virtual void TrocarParte(TipoDeParteMussoumano tipo)
 	{
 		switch (tipo)
 		{
@@ -205,7 +205,7 @@ public class CustomizarMussoumano : SubMenuPrincipal
 		tipoDeParte = tipo;
 	}
 	
-	protected override void UsarParte(VisualDoMussoumano visual)
+	protected virtual void UsarParte(VisualDoMussoumano visual)
 	{
 		Utilidades.SomDeEquipar();
 		playerInfo.SetVisualAtivo(visual.codigo,visual.tipo);
@@ -213,7 +213,7 @@ public class CustomizarMussoumano : SubMenuPrincipal
 		AnalyticsHelper.SendEvent(analyticsTag,tipoDeParte.ToString(),"Vestir",visual.nome);
 	}
 	
-	protected override void ComprarParte(VisualDoMussoumano visual)
+	protected virtual void ComprarParte(VisualDoMussoumano visual)
 	{
 		Utilidades.SomDeComprar();
 		playerInfo.AddVisualAdquirido(visual.codigo);
@@ -242,7 +242,7 @@ public class CustomizarMussoumano : SubMenuPrincipal
 	/// <param name='visual'>
 	/// Visual.
 	/// </param>
-	protected override IEnumerator TweetarVisual(VisualDoMussoumano visual)
+	protected virtual IEnumerator TweetarVisual(VisualDoMussoumano visual)
 	{
 		tweetandoVisual = true;
 		string tweet = "https://twitter.com/intent/tweet?text="+Textos.GetInstance().GetTextoTwitterAcessorios(visual.nomeTwitter,visual.tipo);
@@ -257,7 +257,7 @@ public class CustomizarMussoumano : SubMenuPrincipal
 		
 	}
 
-	public override void Update()
+	public virtual void Update()
 	{
 		
 		
@@ -276,7 +276,7 @@ public class CustomizarMussoumano : SubMenuPrincipal
 	/// <param name='tipo'>
 	/// Tipo.
 	/// </param>
-	protected override void TrocarSelecaoDeParte(TipoDeParteMussoumano tipo)
+	protected virtual void TrocarSelecaoDeParte(TipoDeParteMussoumano tipo)
 	{
 		Utilidades.SomDeAlternarBotoes();
 		
@@ -300,7 +300,7 @@ public class CustomizarMussoumano : SubMenuPrincipal
 		tipoDeParte = tipo;
 	}
 	
-	protected override void EncontrarIndice(string _cod,VisualDoMussoumano[] _partes)
+	protected virtual void EncontrarIndice(string _cod,VisualDoMussoumano[] _partes)
 	{
 		int _indice = 0;
 		foreach(VisualDoMussoumano _part in _partes)

@@ -12,6 +12,9 @@ public class ItemColetavel : MonoBehaviour
     protected bool coletado;
     protected PlayerStatus playerStatus;
     
+    // Sobrescrito pelo PresenteDeNatal
+    public virtual void Awake() {}
+
     /// <summary>
     /// Coins and gems are deactivated and parked rather than destroyed, so every re-enable must
     /// clear the collected flag and show the visuals again.

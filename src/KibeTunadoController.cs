@@ -15,7 +15,7 @@ public class KibeTunadoController : PlayerController {
 	private GameObject explosao;
 
 	// Atribui o prefab no awake para dar tempo do FalasMussoumano se incializar antes e poder tocar a primeira frase
-	public virtual void  Awake (){
+	public override void  Awake (){
 		prefab = Resources.Load("Transportes/KibeTunado") as GameObject;	
 	}
 	
@@ -98,7 +98,7 @@ public class KibeTunadoController : PlayerController {
 
 	}
 	
-	public virtual void PararDeSubir (){
+	public override void PararDeSubir (){
 		subir = false;
 		DesligarFogo();
 	}
@@ -135,7 +135,7 @@ public class KibeTunadoController : PlayerController {
 		}
 	}
 	
-	public virtual void  FixedUpdate (){
+	public override void  FixedUpdate (){
 		if (controlavel && subir){
 			// Só dá a força se não estiver viajando alto demais
 			if (!(GetComponent<Rigidbody>().velocity.y >= 20)){

@@ -100,7 +100,7 @@ public class MussoumanoController : PlayerController {
 	}
     
 	// Cria a variação de tempo das pegadas do Mussoumano
-	public virtual IEnumerator Pisar(){
+	public override IEnumerator Pisar(){
 		// Cleared first, so Update won't start another footstep coroutine while this one waits.
 		podePisar = false;
 
@@ -120,7 +120,7 @@ public class MussoumanoController : PlayerController {
         podePisar = true;
 	}
 	
-	public virtual void  FixedUpdate (){
+	public override void  FixedUpdate (){
 		if (controlavel && subir){
 			// Só dá a força se não estiver viajando alto demais
 			if (!(GetComponent<Rigidbody>().velocity.y >= 17)){
@@ -141,7 +141,7 @@ public class MussoumanoController : PlayerController {
 		}
 	}
 	
-	public virtual void  OnCollisionEnter (Collision c){
+	public override void  OnCollisionEnter (Collision c){
 		if (controlavel && meshPersonagem != null){
 			if (!meshPersonagem.animation.IsPlaying("correndo") && !meshPersonagem.animation.IsPlaying("correndo_com_ima")){
 				// Landing from a fall restarts the run and plays a louder step (0.3) than normal

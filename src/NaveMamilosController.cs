@@ -43,7 +43,7 @@ public class NaveMamilosController : PlayerController {
 		return p;
 	}
 
-	public virtual void Awake(){
+	public override void Awake(){
 
 		resistencia = maxResistencia;
 		tiros = maxTiros;
@@ -131,17 +131,17 @@ public class NaveMamilosController : PlayerController {
 		}
 	}
 	
-	public virtual void  FixedUpdate (){
+	public override void  FixedUpdate (){
 		// Gravidade da Nave
 		GetComponent<Rigidbody>().AddForce(Vector3.up * 90);
 		if (controlavel && GetInput()) Descer();
 	}
 
-	public virtual int GetResistencia(){
+	public override int GetResistencia(){
 		return resistencia;
 	}
 
-	public virtual void PerdeResistencia(){
+	public override void PerdeResistencia(){
 		resistencia--;
 		if (fumaca != null){
 			if (!fumaca.emit) fumaca.emit = true;
@@ -154,7 +154,7 @@ public class NaveMamilosController : PlayerController {
 		}
 	}
 	
-	public virtual int GetMaxResistencia(){ 
+	public override int GetMaxResistencia(){ 
 		return maxResistencia;
 	}
 

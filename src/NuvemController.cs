@@ -43,7 +43,7 @@ public class NuvemController : PlayerController {
 	}
 
 	
-	public virtual void  FixedUpdate (){
+	public override void  FixedUpdate (){
 		// Gravidade da Nuvem
 		GetComponent<Rigidbody>().AddForce(Vector3.up * 90);
 		if (controlavel && GetInput()) Descer();

@@ -98,6 +98,18 @@ public class PlayerController : MonoBehaviour {
 	public virtual void Reviver (){
 	}
 
+	// Sobrescritos pelos transportes: a pé não há resistência nem arma
+	public virtual void Awake (){}
+	public virtual void FixedUpdate (){}
+	public virtual System.Collections.IEnumerator Pisar (){ yield break; }
+	public virtual void OnCollisionEnter (Collision c){}
+	public virtual void PararDeSubir (){}
+	public virtual int GetResistencia (){ return 0; }
+	public virtual int GetMaxResistencia (){ return 0; }
+	public virtual void PerdeResistencia (){}
+	public virtual void AddResistencia (){}
+	public virtual ArmaCamelo GetArma (){ return null; }
+
 
 	// Destrói o meshTransporte, para o caso do desconstrutor da classe não fazer isso
 	public virtual void OnDestroy (){

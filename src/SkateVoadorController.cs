@@ -43,7 +43,7 @@ public class SkateVoadorController : PlayerController {
 	}
 
 	
-	public virtual void  FixedUpdate (){
+	public override void  FixedUpdate (){
 		// Se apertar pro skate voador, ele sobe
 		if (controlavel && GetInput()) Voar();
 		// Gravidade

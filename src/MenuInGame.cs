@@ -1,0 +1,53 @@
+using UnityEngine;
+
+/// <summary>
+/// A pausa durante a corrida (componente que o PlayerHUD põe no jogador): pausar, retomar,
+/// desistir (a corrida acaba como quando o tempo de reviver se esgota) e abrir a loja. O
+/// GUIMenuInGame desenha.
+/// </summary>
+[System.Serializable]
+public class MenuInGame : MonoBehaviour
+{
+	[System.NonSerialized]
+	private static bool pausado;
+	
+	protected PlayerStatus playerStatus;
+	protected MenuLoja loja;
+	
+	public static bool Pausado(){ return pausado; }
+	
+	public virtual void Awake(){
+		playerStatus = (PlayerStatus) GetComponent(typeof(PlayerStatus));
+	}
+	
+	//timeScale 0 para a física, o deltaTime e as esperas, e com eles a contagem para reviver
+	public virtual void Pausar(){
+		Utilidades.SomDeClique();
+		pausado = true;
+		Time.timeScale = 0;
+	}
+	
+	public virtual void Retomar(){
+		Utilidades.SomDeClique();
+		pausado = false;
+		Time.timeScale = 1;
+	}
+	
+	public virtual void Desistir(){
+		// O NaoSalvar tira o PlayerHUD, e com ele este menu
+		Retomar();
+		playerStatus.NaoSalvar();
+	}
+	
+	/// <summary>
+	/// A loja do menu some com ele quando a corrida começa, então aqui vale a que estiver na cena.
+	/// O jogo fica em pausa enquanto ela está aberta e volta na tela de pausa quando ela fecha.
+	/// </summary>
+	public virtual void AbrirLoja(){
+		if(!loja) loja = (MenuLoja) FindObjectOfType(typeof(MenuLoja));
+		if(!loja) return;
+		if(!pausado) Pausar();
+		loja.SetTipo(0);
+		loja.enabled = true;
+	}
+}
