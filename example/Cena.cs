@@ -33,6 +33,7 @@ public static class Cena
 		CriarItens();
 		CriarMapaEObstaculos();
 		CriarVisuais();
+		Loja(Prefab("Loja", "Loja"));
 
 		Host.RegisterLevel(Fase, Montar);
 		return Fase;
@@ -88,7 +89,12 @@ public static class Cena
 		gerente.cam = camera.GetComponent<Camera>();
 		gerente.pedacosDeMapa = new[]{ blocoDoMapa };
 		gerente.blocosOffset = 105;		// Um bloco: três obstáculos a 35 de distância
-		gerente.destruidor = Raiz("Destruidor", -50, 0, 0).transform;
+		// O destruidor vai atrás do jogador e devolve ao pool o que ficou para trás
+		GameObject destruidor = Raiz("Destruidor", -50, 0, 0);
+		Caixa(destruidor, new Vector3(0, 6, 0), new Vector3(1, 14, 10), true);
+		destruidor.AddComponent<Rigidbody>().isKinematic = true;
+		destruidor.AddComponent<Destruidor>();
+		gerente.destruidor = destruidor.transform;
 		GameObject teto = Raiz("Teto", 0, 13, 0);
 		Caixa(teto, Vector3.zero, new Vector3(60, 1, 10), false);
 		gerente.teto = teto.transform;
@@ -131,15 +137,7 @@ public static class Cena
 		neve.AddComponent<Neve>().pe = neve.AddComponent<ParticleEmitter>();
 
 		// A loja (o menu a destrói junto com ele quando a corrida começa)
-		GameObject objLoja = Raiz("Loja", 0, 0, 0);
-		MenuLoja loja = objLoja.AddComponent<MenuLoja>();
-		loja.produtos = new[]{
-			Produto("Esmeraldas 10", TipoProduto.ESMERALDAS, 10, "esmeraldas_10", "US$ 0.99", true),
-			Produto("Esmeraldas 50", TipoProduto.ESMERALDAS, 50, "esmeraldas_50", "US$ 3.99", true),
-			Produto("Moedas 5000", TipoProduto.MOEDAS, 5000, "moedas_5000", "US$ 0.99", true),
-			Produto("Remover anuncios", TipoProduto.ADS, 1, "remover_anuncios", "US$ 1.99", false),
-			Produto("Desbloquear visual", TipoProduto.DESBLOQUEAR_VISUAL, 1, "desbloquear_visual", "US$ 2.99", false)
-		};
+		MenuLoja loja = Loja(Raiz("Loja", 0, 0, 0));
 
 		// A vitrine dos transportes: a câmera dela e o grupo onde ficam as cópias
 		GameObject cameraTransportes = Raiz("Camera dos Transportes", -10, -8.5f, -6);
@@ -192,7 +190,11 @@ public static class Cena
 		GameObject nave = Transporte("NaveMamilos");
 		Efeito(nave.transform, "Explosao");
 		Filho(nave.transform, "fumaca", -0.5f, 0, 0).AddComponent<ParticleEmitter>();
-		Esfera(Filho(nave.transform, "Projetil", 1, 0, 0), 0.2f, true);
+		GameObject projetil = Filho(nave.transform, "Projetil", 1, 0, 0);		// Inativo: a nave ativa as cópias ao atirar
+		Esfera(projetil, 0.2f, true);
+		projetil.AddComponent<Rigidbody>().isKinematic = true;
+		projetil.AddComponent<Projetil>();
+		projetil.SetActive(false);
 		Ragdoll(Transporte("Camelo"));
 		GameObject zumbi = Transporte("CameloZumbi");
 		Filho(zumbi.transform, "camelo", 0, 0, 0).AddComponent<SkinnedMeshRenderer>();
@@ -364,6 +366,19 @@ public static class Cena
 		v.codigo = codigo; v.nome = nome; v.nomeTwitter = nome; v.tipo = tipo; v.preco = preco;
 		v.posicao = new Vector3(0, 0.2f, 0);
 		return v;
+	}
+
+	// A loja com os seus produtos: a da cena e o prefab "Loja" que a pausa da corrida instancia
+	static MenuLoja Loja(GameObject g){
+		MenuLoja loja = g.AddComponent<MenuLoja>();
+		loja.produtos = new[]{
+			Produto("Esmeraldas 10", TipoProduto.ESMERALDAS, 10, "esmeraldas_10", "US$ 0.99", true),
+			Produto("Esmeraldas 50", TipoProduto.ESMERALDAS, 50, "esmeraldas_50", "US$ 3.99", true),
+			Produto("Moedas 5000", TipoProduto.MOEDAS, 5000, "moedas_5000", "US$ 0.99", true),
+			Produto("Remover anuncios", TipoProduto.ADS, 1, "remover_anuncios", "US$ 1.99", false),
+			Produto("Desbloquear visual", TipoProduto.DESBLOQUEAR_VISUAL, 1, "desbloquear_visual", "US$ 2.99", false)
+		};
+		return loja;
 	}
 
 	static Produto Produto(string nome, TipoProduto tipo, int quantidade, string codigo, string preco, bool consumo){

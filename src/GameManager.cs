@@ -146,6 +146,9 @@ public class GameManager : MonoBehaviour
         latifa = (GameObject)Instantiate(latifa, new Vector3(0, -300, 0), Quaternion.identity);
         latifa.SetActive(false);
 
+        itemDeTemporada = (GameObject)Instantiate(itemDeTemporada, new Vector3(0, -100, 0), Quaternion.identity);
+        itemDeTemporada.SetActive(false);
+
         GameObject grupoMoedasEmForma = new GameObject("Grupo Moedas");
         for (int i = 0; i < moedasEmForma.Length; i++)
         {
@@ -176,7 +179,7 @@ public class GameManager : MonoBehaviour
 
             pedaco = (GameObject)Instantiate(obstaculosAltos[i], new Vector3(0, -200, 0), Quaternion.identity);
             pedaco.transform.parent = grupoObstaculos.transform;
-            extra[i+(obstaculosAltos.Length/2)] = pedaco;
+            extra[i+obstaculosAltos.Length] = pedaco;
         }
         obstaculosAltos = extra.ToBuiltin(typeof(GameObject)) as GameObject[];
 
@@ -189,7 +192,7 @@ public class GameManager : MonoBehaviour
 
             pedaco = (GameObject)Instantiate(obstaculosMedios[i], new Vector3(0, -200, 0), Quaternion.identity);
             pedaco.transform.parent = grupoObstaculos.transform;
-            extra[i + (obstaculosMedios.Length / 2)] = pedaco;
+            extra[i + obstaculosMedios.Length] = pedaco;
         }
         obstaculosMedios = extra.ToBuiltin(typeof(GameObject)) as GameObject[];
 
@@ -202,7 +205,7 @@ public class GameManager : MonoBehaviour
 
             pedaco = (GameObject)Instantiate(obstaculosBaixos[i], new Vector3(0, -200, 0), Quaternion.identity);
             pedaco.transform.parent = grupoObstaculos.transform;
-            extra[i + (obstaculosBaixos.Length / 2)] = pedaco;
+            extra[i + obstaculosBaixos.Length] = pedaco;
         }
         obstaculosBaixos = extra.ToBuiltin(typeof(GameObject)) as GameObject[];
 
@@ -581,6 +584,10 @@ public class GameManager : MonoBehaviour
             if (playerStatus.GetDistanciaPercorrida() > 500)
                 temPorco = SpawnItem(posicaoDoCenario, esmeralda, 14, false);
         }
+
+        // O item de temporada (o presente de Natal) entra quando nenhum outro foi colocado.
+        if (!temPorco && !itemDeTemporada.activeInHierarchy && playerStatus.GetDistanciaPercorrida() > 500)
+            SpawnItem(posicaoDoCenario, itemDeTemporada, 14, false);
     }
 
     //instancia moedas em fila a partir da posição do cenário

@@ -40,12 +40,13 @@ public class MenuInGame : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// A loja do menu some com ele quando a corrida começa, então aqui vale a que estiver na cena.
-	/// O jogo fica em pausa enquanto ela está aberta e volta na tela de pausa quando ela fecha.
+	/// A loja do menu some com ele quando a corrida começa, então a da corrida vem do prefab
+	/// "Loja" em Resources. O jogo fica em pausa enquanto ela está aberta e volta na tela de pausa
+	/// quando ela fecha.
 	/// </summary>
 	public virtual void AbrirLoja(){
 		if(!loja) loja = (MenuLoja) FindObjectOfType(typeof(MenuLoja));
-		if(!loja) return;
+		if(!loja) loja = (MenuLoja) ((GameObject) Instantiate(Resources.Load("Loja"))).GetComponent(typeof(MenuLoja));
 		if(!pausado) Pausar();
 		loja.SetTipo(0);
 		loja.enabled = true;

@@ -77,6 +77,9 @@ using System.Collections;
     public virtual void Start()
     {
 
+		AnalyticsHelper.Setup();
+		if(Application.platform == RuntimePlatform.IPhonePlayer) GameCenterHelper.Setup();
+		
 		if(Anuncios.TemHelper()){
 			Anuncios.SolicitarBanner();
 		}

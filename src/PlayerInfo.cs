@@ -172,8 +172,11 @@ public class PlayerInfo {
 		jogoAvaliado = LerInt("jogoAvaliado") == 1;
 		removeuAds = LerInt("removeuAds") == 1;
 		Anuncios.SetRemoveuAds(removeuAds);
-		visuaisAdquiridos = Ler("visuaisAdquiridos", ";");
+		visuaisAdquiridos = Ler("visuaisAdquiridos", ";C000;R000;");
+		//a cobertura e a roupa iniciais (C000 e R000) já vêm com o jogo
 		for(int i = 0; i < visuaisAtivos.Length; i++) visuaisAtivos[i] = Ler("visualAtivo" + i, string.Empty);
+		visuaisAtivos[(int)TipoDeParteMussoumano.COBERTURA] = Ler("visualAtivo" + (int)TipoDeParteMussoumano.COBERTURA, "C000");
+		visuaisAtivos[(int)TipoDeParteMussoumano.ROUPA] = Ler("visualAtivo" + (int)TipoDeParteMussoumano.ROUPA, "R000");
 		pegouItemGratis = LerInt("pegouItemGratis") == 1;
 		transportesAdquiridos = Ler("transportesAdquiridos", ";");
 		transportePadrao = new Transporte();
