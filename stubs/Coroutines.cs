@@ -28,7 +28,7 @@ namespace UnityEngine
 		internal void Step()
 		{
 			try { done = !routine.MoveNext(); }
-			catch (Exception e) { Console.Error.WriteLine(e); done = true; }
+			catch (Exception e) { Host.Errors.Add(e); Console.Error.WriteLine(e); done = true; }
 			if (done) return;
 			var y = routine.Current;
 			frame = Host.frame + 1;

@@ -17,6 +17,7 @@ namespace UnityEngine
 		public static List<string> OpenedUrls = new List<string>();
 		public static List<AndroidCall> AndroidCalls = new List<AndroidCall>();
 		public static bool BillingPaid;
+		public static List<Exception> Errors = new List<Exception>();		// what the scripts threw, as the engine logs it
 
 		internal static List<GameObject> all = new List<GameObject>();
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
@@ -37,7 +38,7 @@ namespace UnityEngine
 			frame = 0; fixedNow = Time.now = 0; Time.deltaTime = 0; Time.timeScale = 1; Time.fixedDeltaTime = Step;
 			Application.platform = Application.Desktop; Application.targetFrameRate = -1; Screen.width = 1280; Screen.height = 720;
 			PlayerPrefs.values.Clear(); PlayerPrefs.file = null;
-			Quit = false; BillingPaid = false; OpenedUrls.Clear(); AndroidCalls.Clear(); pendingLevel = null;
+			Quit = false; BillingPaid = false; OpenedUrls.Clear(); AndroidCalls.Clear(); Errors.Clear(); pendingLevel = null;
 		}
 
 		public static void RegisterLevel(string name, Action build) => levels[name] = build;
@@ -119,7 +120,7 @@ namespace UnityEngine
 			}
 			if (mi == null) return;
 			try { if (mi.Invoke(m, mi.GetParameters().Length == 0 ? null : new[] { arg }) is IEnumerator e) m.StartCoroutine(e); }
-			catch (TargetInvocationException e) { Console.Error.WriteLine($"{m.GetType().Name}.{message}: {e.InnerException}"); }
+			catch (TargetInvocationException e) { Errors.Add(e.InnerException); Console.Error.WriteLine($"{m.GetType().Name}.{message}: {e.InnerException}"); }
 		}
 
 		static void Each(string message)
