@@ -201,7 +201,7 @@ public static class Cena
 		Filho(Ragdoll(zumbi).transform, "camelo", 0, 0, 0).AddComponent<SkinnedMeshRenderer>();
 		GameObject blindado = Transporte("CameloBlindado");
 		blindado.AddComponent<CustomizacoesCamelo>();
-		foreach (string ponto in new[]{ "Arma", "Armadura", "Especial" }) Filho(blindado.transform, ponto, 0, 1, 0);
+		foreach (string ponto in new[]{ "Arma", "Armadura", "Especial" }) Filho(blindado.transform, ponto, 0, 0, 0);
 		Efeito(blindado.transform, "Explosao");
 	}
 
@@ -230,7 +230,7 @@ public static class Cena
 		Minigun giro = minigun.gameObject.AddComponent<Minigun>();
 		Fonte(minigun.gameObject, Som("minigun", 1)).loop = true;
 		giro.canos = Filho(minigun.transform, "canos", 0.5f, 0, 0).transform;
-		giro.canos.gameObject.AddComponent<Animation>();
+		giro.canos.gameObject.AddComponent<Animation>().AddClip(new AnimationClip { name = "minigun", wrapMode = WrapMode.Loop }, "minigun");		// Os canos giram sem parar
 		giro.fumaca = Filho(minigun.transform, "fumaca", 1, 0, 0).AddComponent<ParticleEmitter>();
 		Parte<ArmaduraCamelo>("ARC000", "Armadura de couro", 0, 1).resistencia = 1;
 		Parte<ArmaduraCamelo>("ARC001", "Armadura de ferro", 3000, 2).resistencia = 3;
@@ -259,6 +259,7 @@ public static class Cena
 
 		// A latifa presa na gaiola, que cai quando ela é salva
 		latifa = Item("Latifa", TipoItem.LATIFA, 0.8f, false);
+		((SphereCollider)latifa.GetComponent(typeof(SphereCollider))).center = new Vector3(0, 0, -1.5f);		// A gaiola fica ao lado da pista (z 1.5); o gatilho, na pista
 		Latifa lat = latifa.AddComponent<Latifa>();
 		lat.gaiola = Filho(latifa.transform, "gaiola", 0, 0, 0);
 		lat.gaiola.AddComponent<Rigidbody>().useGravity = false;

@@ -68,8 +68,15 @@ public class GUICustomizarMussoumano : CustomizarMussoumano
 		if(GUI.Button(new Rect(30, 610, 200, 90), textos.GetTexto(TextosEnum.VOLTAR), "botao")) Fechar();
 	}
 	
-	// Ao voltar, o Mussoumano veste de novo o que estava vestindo
+	// A câmera do menu se aproxima da cabeça enquanto a tela está aberta
+	public override void OnEnable(){
+		base.OnEnable();
+		menuPrincipal.scriptCamera.StartCoroutine(menuPrincipal.scriptCamera.ZoomIn());
+	}
+	
+	// Ao voltar, a câmera se afasta e o Mussoumano veste de novo o que estava vestindo
 	public override void Fechar(){
+		menuPrincipal.scriptCamera.StartCoroutine(menuPrincipal.scriptCamera.ZoomOut());
 		EncontrarIndice(playerInfo.GetVisualAtivo(TipoDeParteMussoumano.COBERTURA), coberturas);
 		EncontrarIndice(playerInfo.GetVisualAtivo(TipoDeParteMussoumano.ROUPA), roupas);
 		base.Fechar();

@@ -8,7 +8,7 @@ public class GUIMenuCustomizarCamelo : MenuCustomizarCamelo {
 	Textos textos;
 	
 	//icones dos tipos de parte, na ordem de TipoDeParteCamelo
-	static string[] icones = {"espada", "escudo", "especial"};
+	static readonly string[] icones = {"espada", "escudo", "especial"};
 	
 	public override void OnEnable(){
 		base.OnEnable();

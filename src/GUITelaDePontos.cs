@@ -15,6 +15,7 @@ public class GUITelaDePontos : TelaDePontos
 	public override System.Collections.IEnumerator Start(){
 		guiSkin = Resources.Load("Skins/Interface") as GUISkin;
 		textos = Textos.GetInstance();
+		Anuncios.MostrarBanner(); // o banner pedido no menu aparece no fim de jogo
 		return base.Start();
 	}
 	

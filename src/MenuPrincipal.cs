@@ -270,7 +270,9 @@ using System.Collections;
         int score = int.Parse(msg);
 		string placar = null;
 		
-		placar = GoogleGames.ProcessarPlacar();
+		// No iPhone a resposta vem do Game Center, que carrega um placar por vez
+		bool gameCenter = Application.platform == RuntimePlatform.IPhonePlayer;
+		placar = gameCenter ? GameCenterHelper.GetPlacarId() : GoogleGames.ProcessarPlacar();
 		
 		// For each board, a server value greater than or equal to the local one is adopted
 		// locally. Otherwise the local value is pushed: local 500 against server 300 uploads 500.
@@ -279,40 +281,50 @@ using System.Collections;
 			if(PlayerInfo.GetPlayerInfo().GetMaxPontos() <= score)
 				PlayerInfo.GetPlayerInfo().SetMaxPontos(score);
 			else
-				GoogleGames.AtualizarLeaderboard(SocialHelper.GetCodigoPlacar(PlacaresSociais.MELHOR_PONTUACAO), PlayerInfo.GetPlayerInfo().GetMaxPontos());
+				AtualizarPlacar(SocialHelper.GetCodigoPlacar(PlacaresSociais.MELHOR_PONTUACAO), PlayerInfo.GetPlayerInfo().GetMaxPontos());
 		} else if(placar == SocialHelper.GetCodigoPlacar(PlacaresSociais.MELHOR_DISTANCIA)){
 			if(PlayerInfo.GetPlayerInfo().GetMaxDistancia() <= score)
 				PlayerInfo.GetPlayerInfo().SetMaxDistancia(score);
 			else
-				GoogleGames.AtualizarLeaderboard(SocialHelper.GetCodigoPlacar(PlacaresSociais.MELHOR_DISTANCIA), PlayerInfo.GetPlayerInfo().GetMaxDistancia());				
+				AtualizarPlacar(SocialHelper.GetCodigoPlacar(PlacaresSociais.MELHOR_DISTANCIA), PlayerInfo.GetPlayerInfo().GetMaxDistancia());				
 		} else if(placar == SocialHelper.GetCodigoPlacar(PlacaresSociais.PONTUACAO_TOTAL)){
 			if(PlayerInfo.GetPlayerInfo().GetPontosTotais() <= score)
 				PlayerInfo.GetPlayerInfo().SetPontosTotais(score);
 			else
-				GoogleGames.AtualizarLeaderboard(SocialHelper.GetCodigoPlacar(PlacaresSociais.PONTUACAO_TOTAL), PlayerInfo.GetPlayerInfo().GetPontosTotais());
+				AtualizarPlacar(SocialHelper.GetCodigoPlacar(PlacaresSociais.PONTUACAO_TOTAL), PlayerInfo.GetPlayerInfo().GetPontosTotais());
 		} else if(placar == SocialHelper.GetCodigoPlacar(PlacaresSociais.DISTANCIA_TOTAL)){
 			if(PlayerInfo.GetPlayerInfo().GetDistanciaTotal() <= score)
 				PlayerInfo.GetPlayerInfo().SetDistanciaTotal(score);
 			else
-				GoogleGames.AtualizarLeaderboard(SocialHelper.GetCodigoPlacar(PlacaresSociais.DISTANCIA_TOTAL), PlayerInfo.GetPlayerInfo().GetDistanciaTotal());
+				AtualizarPlacar(SocialHelper.GetCodigoPlacar(PlacaresSociais.DISTANCIA_TOTAL), PlayerInfo.GetPlayerInfo().GetDistanciaTotal());
 		}
 		
 		
 		
 		// Each success handler calls Sincronizar again; each failure handler calls
 		// ErroNaSincronizacao instead.
-		GoogleGames.Sincronizar();
+		if(gameCenter) GameCenterHelper.SincronizarProximoPlacar(); else GoogleGames.Sincronizar();
+	}
+	
+	//sobe o placar pelo servico da plataforma
+	public virtual void AtualizarPlacar(string id, int vl)
+	{
+		if(Application.platform == RuntimePlatform.IPhonePlayer) GameCenterHelper.AtualizarPlacar(id, vl);
+		else GoogleGames.AtualizarLeaderboard(id, vl);
 	}
 	
     public virtual void NaoRecebeuLeaderboard(string msg)
     {
-        GoogleGames.ErroNaSincronizacao();
+        // No Game Center o placar ainda vazio so passa para o proximo
+        if(Application.platform == RuntimePlatform.IPhonePlayer) GameCenterHelper.SincronizarProximoPlacar();
+        else GoogleGames.ErroNaSincronizacao();
 	}
 	
     public virtual void RecebeuAchievements(string msg)
     {
 		SistemaConquistas.SincronizarConquistas(msg);
-		GoogleGames.Sincronizar();
+		// No iPhone o Game Center segue sozinho para os placares
+		if(Application.platform != RuntimePlatform.IPhonePlayer) GoogleGames.Sincronizar();
 	}
 	
     public virtual void NaoRecebeuAchievements(string msg)

@@ -96,11 +96,13 @@ public class PlayerStatus : MonoBehaviour {
 		// O obstáculo tem a tag, ou o pai dela quando é parte de um obstáculo combinado
 		GameObject o = c.gameObject;
 		GameObject grupo = (o.transform.parent && o.transform.parent.tag == "Obstaculo") ? o.transform.parent.gameObject : o;
-		// Um obstáculo combinado só bate uma vez
-		if (grupo.tag != "Obstaculo" || Obstaculo.GetUltimoObstaculoColidido() == grupo) return;
+		if (grupo.tag != "Obstaculo") return;
+		// Um obstáculo combinado só bate uma vez, mas cada parte tocada se desfaz (senão segura o jogador)
+		bool jaBateu = Obstaculo.GetUltimoObstaculoColidido() == grupo;
 		Obstaculo obstaculo = (Obstaculo) o.GetComponent(typeof(Obstaculo));
 		if (!obstaculo) obstaculo = (Obstaculo) grupo.GetComponent(typeof(Obstaculo));
 		if (obstaculo) obstaculo.Colidiu();
+		if (jaBateu) return;
 
 		if (playerController.GetResistencia() > 0)
 			playerController.PerdeResistencia();

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -22,16 +24,25 @@ public static class Mundo
 		Host.Frame();
 	}
 
-	/// <summary>Zera os campos estáticos das classes do jogo e roda de novo os seus inicializadores.</summary>
+	// Os valores iniciais dos estáticos do jogo, guardados na primeira vez
+	static List<(FieldInfo, object)> iniciais;
+
+	/// <summary>Põe os campos estáticos das classes do jogo de volta como eram quando o processo começou.</summary>
 	public static void ZerarEstaticos()
 	{
-		foreach (Type t in typeof(GameManager).Assembly.GetTypes())
+		if (iniciais == null)
 		{
-			if (t.IsGenericTypeDefinition) continue;
-			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-			if (t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
+			iniciais = new List<(FieldInfo, object)>();
+			foreach (Type t in typeof(GameManager).Assembly.GetTypes())
+			{
+				if (t.IsGenericTypeDefinition) continue;
+				RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+					if (!f.IsLiteral && !f.IsInitOnly) iniciais.Add((f, f.GetValue(null)));
+			}
 		}
+		foreach ((FieldInfo f, object v) in iniciais)
+			f.SetValue(null, v is Array a ? a.Clone() : v);
 	}
 
 	/// <summary>Toca na tela para jogar e espera a introdução acabar: a corrida está andando.</summary>
