@@ -1,7 +1,7 @@
-// Stand-in for the engine's bridge to the Android plugins (UnityEngine.AndroidJavaClass): the plugins
-// are absent, so a static call is only recorded in Host.AndroidCalls. Billing alone answers at once:
-// a purchase through the IAB helper (Bind, Comprar) or the OUYA helper (IniciarIAP, ComprarProduto)
-// fails ("CompraFalhou"), unless a test has set Host.BillingPaid ("CompraEfetuada").
+// Stand-in written for this project for the engine's bridge to the Android plugins (AndroidJavaClass):
+// a static call is only recorded in Host.AndroidCalls. Billing alone answers at once: a purchase through
+// the IAB helper (Bind, Comprar) or the OUYA helper (IniciarIAP, ComprarProduto) gets "CompraFalhou",
+// unless a test has set Host.BillingPaid ("CompraEfetuada").
 namespace UnityEngine {
 	public class AndroidCall {
 		public string Class, Method;

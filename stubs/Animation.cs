@@ -1,12 +1,11 @@
-// Stand-in for the engine's legacy animation (UnityEngine.Animation, AnimationState, AnimationClip):
-// no pose is moved; it keeps which named state plays and since when, so IsPlaying answers by Time.time.
-// A state is made on first use, with its clip's length and wrap mode (added by AddClip or as `clip`),
-// or 1 second and Once when no clip of that name was given.
+// Stand-in written for this project for the engine's legacy animation (Animation, AnimationState,
+// AnimationClip): no pose moves; it keeps which named state plays and since when, for IsPlaying.
+// A state is made on first use from the clip of that name, or lasts 1 second without one.
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine {
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
+	public enum WrapMode { Default, Loop }
 
 	public class AnimationClip : Object {
 		public float length = 1;

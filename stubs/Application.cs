@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine, written for this project: Application (platform, LoadLevel, Quit,
-// OpenURL, targetFrameRate), RuntimePlatform and Screen.
+// Stand-in written for this project for the engine's Application (platform, LoadLevel, Quit, OpenURL,
+// targetFrameRate), RuntimePlatform and Screen.
 using System.Runtime.InteropServices;
 
 namespace UnityEngine
@@ -11,7 +11,7 @@ namespace UnityEngine
 		internal static RuntimePlatform Desktop => RuntimeInformation.IsOSPlatform(OSPlatform.Windows) ? RuntimePlatform.WindowsPlayer
 			: RuntimeInformation.IsOSPlatform(OSPlatform.OSX) ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;
 		public static RuntimePlatform platform { get; internal set; } = Desktop;
-		public static int targetFrameRate { get; set; } = -1;
+		public static int targetFrameRate;
 
 		// at the end of the frame
 		public static void LoadLevel(string name) => Host.pendingLevel = name;
@@ -21,7 +21,7 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width { get; internal set; } = 1280;
-		public static int height { get; internal set; } = 720;
+		public static int width => 1280;
+		public static int height => 720;
 	}
 }

@@ -1,5 +1,5 @@
-// Stand-in for the engine's sound (UnityEngine.AudioClip, AudioSource, AudioListener): nothing is heard;
-// a source keeps its settings and counts as playing until its clip's length has passed (by Time.time).
+// Stand-in written for this project for the engine's sound (AudioClip, AudioSource, AudioListener):
+// nothing is heard; a source plays until its clip's length has passed.
 using System;
 
 namespace UnityEngine {

@@ -1,6 +1,5 @@
-// Stand-in for the engine's look and device parts that the game only sets or reads back (renderers,
-// materials, textures, 3D text, lights, cameras, ambient light, particle emitters, vibration, log):
-// each holds its values and draws nothing. StandIns.Reset is the host's reset of these stand-ins' memory.
+// Stand-in written for this project for the engine's look and device parts that the game only sets
+// (renderers, materials, textures, text, lights, cameras, particles, vibration, log): blanks holding values.
 using System;
 
 namespace UnityEngine {
@@ -50,9 +49,7 @@ namespace UnityEngine {
 	}
 
 	public static class Handheld {
-		// How many times the game asked the device to vibrate.
-		public static int Vibrations;
-		public static void Vibrate(){ Vibrations++; }
+		public static void Vibrate(){}
 	}
 
 	public static class Debug {
@@ -68,7 +65,6 @@ namespace UnityEngine {
 			GUI.ResetState();
 			AudioListener.volume = 1; AudioListener.pause = false;
 			RenderSettings.ambientLight = new Color(0.2f, 0.2f, 0.2f);
-			Handheld.Vibrations = 0;
 			AndroidJavaClass.ResetBilling();
 			Social.ResetMemory();
 		}

@@ -1,6 +1,5 @@
-// Stand-in for the Boo script runtime (Boo.Lang.Runtime.RuntimeServices) that the game's compiled
-// scripts call for dynamic equality and string concatenation. Declaring Boo.Lang.Runtime also makes
-// the namespace Boo.Lang exist, which some scripts import and do not otherwise use.
+// Stand-in written for this project for the Boo script runtime (Boo.Lang.Runtime.RuntimeServices):
+// dynamic equality and string concatenation. It also makes the namespace Boo.Lang, which scripts import.
 namespace Boo.Lang.Runtime {
 	public static class RuntimeServices {
 		public static bool EqualityOperator(object lhs, object rhs){

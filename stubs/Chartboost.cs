@@ -1,15 +1,13 @@
-// Stand-in for the secondary ad network's SDK (ChartboostSDK): there is no network here, so no ad is
-// ever cached or shown and none of its events ever fires.
+// Stand-in written for this project for the ad network's SDK (ChartboostSDK): there is no network,
+// so no ad is ever cached or shown and no event fires.
 using System;
 
 #pragma warning disable 67 // the events never fire: there is no network
 namespace ChartboostSDK {
-	public enum CBImpressionError { Internal, NoAdFound }
+	public enum CBImpressionError {}
 
 	public class CBLocation {
-		public readonly string name;
-		CBLocation(string name){ this.name = name; }
-		public static CBLocation locationFromName(string name){ return new CBLocation(name); }
+		public static CBLocation locationFromName(string name){ return new CBLocation(); }
 	}
 
 	public static class Chartboost {

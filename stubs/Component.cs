@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine, written for this project: Component, Behaviour and MonoBehaviour
-// (the scripts' base: the shortcuts to sibling components, enabled, StartCoroutine, print).
+// Stand-in written for this project for the engine's Component, Behaviour and MonoBehaviour.
 using System;
 using System.Collections;
 
@@ -14,16 +13,12 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type) => gameObject.GetComponent(type);
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
-		public Component[] GetComponentsInChildren(Type type) => gameObject.GetComponentsInChildren(type);
-		public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
 
 		public Rigidbody rigidbody => gameObject.rigidbody;
 		public Collider collider => gameObject.collider;
-		public Renderer renderer => gameObject.renderer;
 		public Animation animation => gameObject.animation;
 		public AudioSource audio => gameObject.audio;
-		public Camera camera => gameObject.camera;
-		public ParticleEmitter particleEmitter => gameObject.particleEmitter;
+		public Camera camera => GetComponent<Camera>();
 	}
 
 	public class Behaviour : Component

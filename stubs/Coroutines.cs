@@ -1,20 +1,17 @@
-// Stand-in for the Unity engine, written for this project: coroutines (Coroutine, YieldInstruction,
-// WaitForSeconds). A routine resumes after `yield return null` (next frame), a WaitForSeconds (scaled
-// time), a nested IEnumerator or a Coroutine (when it ends).
+// Stand-in written for this project for the engine's coroutines (Coroutine, WaitForSeconds): a routine
+// resumes after null (next frame), a WaitForSeconds (scaled time), a nested IEnumerator or Coroutine.
 using System;
 using System.Collections;
 
 namespace UnityEngine
 {
-	public class YieldInstruction { }
-
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal IEnumerator routine;
 		internal MonoBehaviour owner;

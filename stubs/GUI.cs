@@ -1,7 +1,5 @@
-// Stand-in for the engine's immediate-mode GUI (UnityEngine.GUI, GUIStyle, GUISkin): nothing is painted;
-// each control of an OnGUI pass is recorded as a GUIDraw with its rectangle on the screen (after
-// GUI.matrix and the open groups), and a button answers true in the pass that receives a host click
-// inside it (the first button drawn under the click takes it, as the engine's event does).
+// Stand-in written for this project for the engine's immediate-mode GUI (GUI, GUIStyle, GUISkin): each
+// control is recorded with its rectangle on the screen; a button answers true to a host click inside it.
 using System.Collections.Generic;
 
 namespace UnityEngine {

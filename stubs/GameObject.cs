@@ -1,6 +1,5 @@
-// Stand-in for the Unity engine, written for this project: GameObject (name, tag, layer, active state,
-// components, SendMessage, Find by name, path and tag). Prefabs: GameObject.CreatePrefab(name) makes an
-// object outside the scene (it and the children parented under it get no messages; Find does not see them).
+// Stand-in written for this project for the engine's GameObject. CreatePrefab makes an object outside
+// the scene: it and its children get no messages and Find does not see them.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,7 +14,6 @@ namespace UnityEngine
 		public int layer;
 		public bool activeSelf { get; internal set; } = true;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false) { }
 		internal GameObject(string name, bool prefab)
 		{
@@ -59,7 +57,6 @@ namespace UnityEngine
 		public Renderer renderer => GetComponent<Renderer>();
 		public Animation animation => GetComponent<Animation>();
 		public AudioSource audio => GetComponent<AudioSource>();
-		public Camera camera => GetComponent<Camera>();
 		public ParticleEmitter particleEmitter => GetComponent<ParticleEmitter>();
 
 		// by name, or by a path from a root object ("a/b"); active scene objects only

@@ -1,7 +1,6 @@
-// Stand-in for the Unity engine, written for this project: the host that runs the scene in place of the
-// engine (the frame loop, the messages, the destroy queue, the levels) and the small API that example/
-// and tests/ drive it with. Frame order: FixedUpdate and the physics step, Update, coroutines,
-// LateUpdate, OnGUI, then the destroys that are due and a pending LoadLevel.
+// Stand-in written for this project for the engine's host: the frame loop, the messages, the destroys
+// and the levels, and the small API that example/ and tests/ drive it with. Frame order: FixedUpdate
+// and physics, Update, coroutines, LateUpdate, OnGUI, the due destroys, a pending LoadLevel.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -35,8 +34,8 @@ namespace UnityEngine
 			foreach (var g in all) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
 			all.Clear(); coroutines.Clear(); destroyQueue.Clear(); levels.Clear(); Resources.assets.Clear(); Physics.contacts.Clear();
 			Input.Clear(); click = null; StandIns.Reset();
-			frame = 0; fixedNow = Time.now = 0; Time.deltaTime = 0; Time.timeScale = 1; Time.fixedDeltaTime = Step;
-			Application.platform = Application.Desktop; Application.targetFrameRate = -1; Screen.width = 1280; Screen.height = 720;
+			frame = 0; fixedNow = Time.now = 0; Time.deltaTime = 0; Time.timeScale = 1;
+			Application.platform = Application.Desktop;
 			PlayerPrefs.values.Clear(); PlayerPrefs.file = null;
 			Quit = false; BillingPaid = false; OpenedUrls.Clear(); AndroidCalls.Clear(); Errors.Clear(); pendingLevel = null;
 		}
@@ -88,17 +87,16 @@ namespace UnityEngine
 		public static void Hold(string name) => Input.nextDown.Add(name);
 		public static void Release(string name) => Input.nextUp.Add(name);
 		public static void Touch(Vector2 pos, TouchPhase phase) => Input.nextTouches.Add(new Touch { position = pos, phase = phase });
-		public static void ClearTouches() => Input.nextTouches.Clear();
 
 		public static void Click(float x, float y) => click = new Vector2(x, y);
 		public static bool ClickControl(string textOrName)
 		{
-			var d = Drawn?.LastOrDefault(g => g.Text == textOrName || g.Name == textOrName);
+			var d = Drawn.LastOrDefault(g => g.Text == textOrName || g.Name == textOrName);
 			if (d != null) click = new Vector2(d.Rect.x + d.Rect.width / 2, d.Rect.y + d.Rect.height / 2);
 			return d != null;
 		}
 		public static List<GUIDraw> Drawn => GUIState.Drawn;
-		public static bool Drew(string textOrName) => Drawn != null && Drawn.Any(g => g.Text == textOrName || g.Name == textOrName);
+		public static bool Drew(string textOrName) => Drawn.Any(g => g.Text == textOrName || g.Name == textOrName);
 
 		public static RuntimePlatform Platform { get => Application.platform; set => Application.platform = value; }
 		public static string PrefsFile { get => PlayerPrefs.file; set { PlayerPrefs.file = value; PlayerPrefs.Load(); } }

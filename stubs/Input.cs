@@ -1,13 +1,12 @@
-// Stand-in for the Unity engine, written for this project: Input (keys, buttons, axes and touches that
-// the host sets; Down and Up last one frame), KeyCode, Touch, TouchPhase.
-// A button or axis is held by name ("Jump", "Horizontal"); "-Horizontal" is the same axis to the negative side.
+// Stand-in written for this project for the engine's Input (keys, buttons, axes, touches set by the host;
+// Down and Up last one frame). "-Horizontal" holds that axis to the negative side.
 using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None, Return, Escape, Space, E, UpArrow, DownArrow, RightArrow, LeftArrow, LeftControl }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum KeyCode { Space, E, LeftControl }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 
 	public struct Touch
 	{

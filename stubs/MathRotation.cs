@@ -1,5 +1,5 @@
-// Stand-in for the engine's rotations and number helpers (UnityEngine.Quaternion, Matrix4x4, Mathf, Random).
-// Euler angles follow the engine: Z first, then X, then Y, read back in [0, 360).
+// Stand-in written for this project for the engine's Quaternion, Matrix4x4, Mathf and Random.
+// Euler angles follow the engine: Z, then X, then Y, read back in [0, 360).
 using System;
 
 namespace UnityEngine {
@@ -9,7 +9,7 @@ namespace UnityEngine {
 		public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
 
 		public static Quaternion Euler(float x, float y, float z){
-			float r = Mathf.Deg2Rad / 2;
+			float r = (float)Math.PI / 360;
 			Quaternion qx = new Quaternion((float)Math.Sin(x * r), 0, 0, (float)Math.Cos(x * r));
 			Quaternion qy = new Quaternion(0, (float)Math.Sin(y * r), 0, (float)Math.Cos(y * r));
 			Quaternion qz = new Quaternion(0, 0, (float)Math.Sin(z * r), (float)Math.Cos(z * r));
@@ -60,8 +60,8 @@ namespace UnityEngine {
 		}
 		public static Vector3 operator *(Quaternion q, Vector3 v){
 			Vector3 u = new Vector3(q.x, q.y, q.z);
-			Vector3 t = 2 * Vector3.Cross(u, v);
-			return v + q.w * t + Vector3.Cross(u, t);
+			Vector3 t = Vector3.Cross(u, v) * 2;
+			return v + t * q.w + Vector3.Cross(u, t);
 		}
 	}
 
@@ -83,7 +83,6 @@ namespace UnityEngine {
 	}
 
 	public static class Mathf {
-		public const float Deg2Rad = (float)Math.PI / 180f;
 		public static float Sin(float f){ return (float)Math.Sin(f); }
 		public static int Max(int a, int b){ return a > b ? a : b; }
 		public static float Clamp01(float v){ return v < 0 ? 0 : v > 1 ? 1 : v; }
@@ -94,8 +93,7 @@ namespace UnityEngine {
 	// One generator for the whole world; setting seed restarts it, so a test can repeat a run.
 	public static class Random {
 		static System.Random generator = new System.Random();
-		static int seedValue;
-		public static int seed { get { return seedValue; } set { seedValue = value; generator = new System.Random(value); } }
+		public static int seed { set { generator = new System.Random(value); } }
 		static float value { get { return (float)(generator.Next() / (double)(int.MaxValue - 1)); } }
 		// max excluded, as the engine's integer Range; max <= min gives min.
 		public static int Range(int min, int max){ return max <= min ? min : generator.Next(min, max); }

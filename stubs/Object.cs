@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine, written for this project: UnityEngine.Object (the base of every
-// engine object: name, Destroy, Instantiate, DontDestroyOnLoad, FindObjectOfType(s), the null test).
+// Stand-in written for this project for the engine's UnityEngine.Object (name, Destroy, Instantiate,
+// DontDestroyOnLoad, FindObjectOfType(s), the null test of a destroyed object).
 using System;
 using System.Collections;
 using System.Collections.Generic;

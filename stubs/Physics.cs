@@ -1,14 +1,12 @@
-// Stand-in for the Unity engine, written for this project: plain physics. Rigidbody (velocity, gravity,
-// AddForce), colliders as axis-aligned boxes (Box, Sphere, Capsule), Raycast, OverlapSphere, and a step
-// that moves the rigidbodies, pushes them out of solid colliders and sends the contact messages.
-// No rotation physics, no friction, no joints.
+// Stand-in written for this project for the engine's physics, plain: Rigidbody, colliders as axis-aligned
+// boxes, Raycast, OverlapSphere and a step that pushes bodies out of solid colliders and sends the contacts.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Force, Impulse }
 
 	public struct LayerMask
 	{
@@ -21,22 +19,19 @@ namespace UnityEngine
 	{
 		public Vector3 center, extents;
 		public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size * 0.5f; }
-		public Vector3 size => extents * 2;
 		public Vector3 min => center - extents;
 		public Vector3 max => center + extents;
 	}
 
-	public struct ContactPoint { public Vector3 point, normal; }
+	public struct ContactPoint { public Vector3 normal; }
 
-	public struct RaycastHit { public Collider collider; public Vector3 point; public float distance; }
+	public struct RaycastHit { public Collider collider; }
 
 	public class Collision
 	{
 		public Collider collider { get; internal set; }
 		public ContactPoint[] contacts { get; internal set; }
 		public GameObject gameObject => collider.gameObject;
-		public Transform transform => collider.transform;
-		public Rigidbody rigidbody => collider.attachedRigidbody;
 	}
 
 	public class Rigidbody : Component
@@ -47,14 +42,14 @@ namespace UnityEngine
 		// mass 1
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
 		{
-			if (!isKinematic) velocity += mode == ForceMode.Force || mode == ForceMode.Acceleration ? force * Time.fixedDeltaTime : force;
+			if (!isKinematic) velocity += mode == ForceMode.Force ? force * Time.fixedDeltaTime : force;
 		}
 		public void AddTorque(Vector3 torque) { if (!isKinematic) angularVelocity += torque * Time.fixedDeltaTime; }
 	}
 
 	public class Collider : Component
 	{
-		public bool enabled { get; set; } = true;
+		public bool enabled = true;
 		public bool isTrigger;
 		internal virtual Vector3 Size => new Vector3(1, 1, 1);
 		internal virtual Vector3 Center => default;
@@ -137,7 +132,7 @@ namespace UnityEngine
 				}
 				if (inside || near > far || near > best) continue;
 				best = near;
-				hitInfo = new RaycastHit { collider = c, point = origin + dir * near, distance = near };
+				hitInfo = new RaycastHit { collider = c };
 			}
 			return hitInfo.collider != null;
 		}
@@ -202,8 +197,8 @@ namespace UnityEngine
 				Bounds a = c.bounds, b = o.bounds;
 				int axis = Enumerable.Range(0, 3).OrderBy(i => Math.Min(A(a.max, i) - A(b.min, i), A(b.max, i) - A(a.min, i))).First();
 				var n = Axis(axis, A(a.center, axis) >= A(b.center, axis) ? 1 : -1);
-				Tell(c, "OnCollisionEnter", new Collision { collider = o, contacts = new[] { new ContactPoint { point = a.center, normal = n } } });
-				Tell(o, "OnCollisionEnter", new Collision { collider = c, contacts = new[] { new ContactPoint { point = a.center, normal = -n } } });
+				Tell(c, "OnCollisionEnter", new Collision { collider = o, contacts = new[] { new ContactPoint { normal = n } } });
+				Tell(o, "OnCollisionEnter", new Collision { collider = c, contacts = new[] { new ContactPoint { normal = -n } } });
 			}
 			foreach (var p in old.Keys.Where(k => old[k] && !now.ContainsKey(k)))
 				if (p.Item1 && p.Item2) { Tell(p.Item1, "OnTriggerExit", p.Item2); Tell(p.Item2, "OnTriggerExit", p.Item1); }

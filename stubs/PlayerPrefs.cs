@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine, written for this project: PlayerPrefs, kept in memory and written
-// to the file that the host names (Host.PrefsFile) on Save.
+// Stand-in written for this project for the engine's PlayerPrefs: kept in memory, saved to the file that
+// the host names (Host.PrefsFile).
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;

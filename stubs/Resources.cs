@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine, written for this project: Resources (the assets that the host
-// registers by path; a TextAsset is read from Resources/<path>.xml next to the running assembly) and TextAsset.
+// Stand-in written for this project for the engine's Resources and TextAsset: assets the host registers
+// by path; a TextAsset is read from Resources/<path>.xml beside the assembly.
 using System;
 using System.Collections.Generic;
 using System.IO;

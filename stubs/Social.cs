@@ -1,6 +1,5 @@
-// Stand-in for the engine's social platform (UnityEngine.Social with Game Center behind it): the local
-// user signs in at once; reported scores (the best of each board) and achievement progress are kept in
-// memory, and LoadAchievements, CreateLeaderboard and LoadScores answer from them. The UIs show nothing.
+// Stand-in written for this project for the engine's Social (Game Center): the user signs in at once;
+// scores (best per board) and achievements are kept in memory and answered back. The UIs show nothing.
 using System;
 using System.Collections.Generic;
 using UnityEngine.SocialPlatforms;

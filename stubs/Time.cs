@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine, written for this project: Time (the host's clock: time, deltaTime,
-// fixedDeltaTime, timeScale; 0 pauses FixedUpdate, deltaTime and the waits).
+// Stand-in written for this project for the engine's Time (timeScale 0 pauses FixedUpdate, deltaTime and waits).
 namespace UnityEngine
 {
 	public static class Time
@@ -9,7 +8,7 @@ namespace UnityEngine
 		static float delta;
 		public static float time => (float)now;
 		public static float deltaTime { get => inFixed ? fixedDeltaTime : delta; internal set => delta = value; }
-		public static float fixedDeltaTime { get; set; } = 0.02f;
+		public static float fixedDeltaTime => Host.Step;
 		public static float timeScale { get; set; } = 1;
 	}
 }

@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine, written for this project: Transform (the hierarchy, local and world
-// position, rotation and scale, Find by name or '/' path, Translate, Rotate, TransformDirection).
+// Stand-in written for this project for the engine's Transform (hierarchy, local and world placement, Find).
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

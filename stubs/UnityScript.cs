@@ -1,5 +1,4 @@
-// Stand-in for the UnityScript runtime (UnityScript.Lang.Array, UnityBuiltins): the untyped growable
-// array of the engine's script language and its parseInt.
+// Stand-in written for this project for the UnityScript runtime (UnityScript.Lang.Array, UnityBuiltins).
 using System;
 using System.Collections.Generic;
 
