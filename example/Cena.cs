@@ -46,7 +46,6 @@ public static class Cena
 		// Câmera do menu, que o GameManager leva para a corrida
 		GameObject camera = Raiz("Main Camera", 1.2f, 1.8f, -5);
 		camera.AddComponent<Camera>().fieldOfView = 40;
-		camera.AddComponent<AudioListener>();
 		CameraNoMenu cameraNoMenu = camera.AddComponent<CameraNoMenu>();
 
 		GameObject sol = Raiz("Sol", 0, 20, 0);
@@ -122,7 +121,6 @@ public static class Cena
 		gerente.corDaLua = new Color(0.6f, 0.6f, 0.9f);
 		gerente.sol = sol.GetComponent<Light>();
 		GameObject fundoDia = Raiz("Fundo Dia", 0, 10, 60);
-		fundoDia.AddComponent<MeshRenderer>();
 		GameObject fundoNoite = Raiz("Fundo Noite", 0, 10, 61);
 		fundoNoite.AddComponent<MeshRenderer>().material.color = new Color(1, 1, 1, 0);
 		gerente.bgDia = fundoDia;
@@ -148,7 +146,6 @@ public static class Cena
 		GameObject menu = Raiz("MenuPrincipal", 0, 0, 0);		// As respostas do Google Play Games vêm por este nome
 		GUIMenuPrincipal menuPrincipal = menu.AddComponent<GUIMenuPrincipal>();
 		menuPrincipal.versaoDoJogo = "1.0";
-		menuPrincipal.numeroDaVersao = 1;
 		menuPrincipal.scriptCamera = cameraNoMenu;
 		menuPrincipal.loja = loja;
 		menuPrincipal.setaCima = Textura("seta cima");
@@ -373,19 +370,19 @@ public static class Cena
 	static MenuLoja Loja(GameObject g){
 		MenuLoja loja = g.AddComponent<MenuLoja>();
 		loja.produtos = new[]{
-			Produto("Esmeraldas 10", TipoProduto.ESMERALDAS, 10, "esmeraldas_10", "US$ 0.99", true),
-			Produto("Esmeraldas 50", TipoProduto.ESMERALDAS, 50, "esmeraldas_50", "US$ 3.99", true),
-			Produto("Moedas 5000", TipoProduto.MOEDAS, 5000, "moedas_5000", "US$ 0.99", true),
-			Produto("Remover anuncios", TipoProduto.ADS, 1, "remover_anuncios", "US$ 1.99", false),
-			Produto("Desbloquear visual", TipoProduto.DESBLOQUEAR_VISUAL, 1, "desbloquear_visual", "US$ 2.99", false)
+			Produto(TipoProduto.ESMERALDAS, 10, "esmeraldas_10", "US$ 0.99"),
+			Produto(TipoProduto.ESMERALDAS, 50, "esmeraldas_50", "US$ 3.99"),
+			Produto(TipoProduto.MOEDAS, 5000, "moedas_5000", "US$ 0.99"),
+			Produto(TipoProduto.ADS, 1, "remover_anuncios", "US$ 1.99"),
+			Produto(TipoProduto.DESBLOQUEAR_VISUAL, 1, "desbloquear_visual", "US$ 2.99")
 		};
 		return loja;
 	}
 
-	static Produto Produto(string nome, TipoProduto tipo, int quantidade, string codigo, string preco, bool consumo){
+	static Produto Produto(TipoProduto tipo, int quantidade, string codigo, string preco){
 		Produto p = new Produto();
-		p.nome = nome; p.tipo = tipo; p.quantidade = quantidade; p.preco = preco; p.consumoImediato = consumo; p.descricao = nome;
-		p.codigo = p.codigoGoogleIAB = p.codigoOuya = p.codigoAppStore = codigo;
+		p.tipo = tipo; p.quantidade = quantidade; p.preco = preco;
+		p.codigo = p.codigoGoogleIAB = p.codigoOuya = codigo;
 		return p;
 	}
 

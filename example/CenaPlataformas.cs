@@ -16,10 +16,6 @@ public static class CenaPlataformas
 	}
 
 	public static void Montar(){
-		GameObject camera = new GameObject("Main Camera");
-		camera.transform.position = new Vector3(15, 5, -25);
-		camera.AddComponent<Camera>();
-
 		GameObject chao = Objeto("Chao", 15, 0, 0, new Vector3(60, 1, 10));
 		chao.GetComponent<BoxCollider>().center = new Vector3(0, -0.5f, 0);
 

@@ -3,7 +3,7 @@ using System.Collections;
 
 /// <summary>
 /// Base do ímã: enquanto atrai, puxa as moedas ativas perto do alvo até ele e conta o tempo;
-/// quando o tempo acaba, para de atrair e destrói o objeto.
+/// quando o tempo acaba, chama PararDeAtrairEDestruir (o Ima para e se destrói).
 /// </summary>
 [System.Serializable]
 public class AtrairMoedas : MonoBehaviour
@@ -13,7 +13,6 @@ public class AtrairMoedas : MonoBehaviour
     public float tempo;
     public float tempoTotal;
 
-    protected GameObject objeto;
     private float raio = 10;			// Distância do alvo em que as moedas são atraídas
     private float velocidade = 30;		// Velocidade das moedas, maior que a do jogador
 
@@ -26,15 +25,11 @@ public class AtrairMoedas : MonoBehaviour
         tempoTotal = _tempoTotal;
         tempo = _tempoTotal;
         alvo = _alvo;
-        objeto = _objeto;
         atrair = true;
     }
 
-    // Leva o objeto junto do alvo
     public virtual void IrParaMao()
     {
-        transform.parent = alvo.transform;
-        transform.localPosition = Vector3.zero;
     }
 
     public virtual void Update()
@@ -68,8 +63,6 @@ public class AtrairMoedas : MonoBehaviour
 
     public virtual IEnumerator PararDeAtrairEDestruir()
     {
-        atrair = false;
-        Destroy(objeto);
         yield break;
     }
 }
