@@ -97,6 +97,14 @@ public class Corrida
 		Host.Release("Space");
 		Assert.True(toque > 0.3f);
 		Assert.True(segurado > toque + 3);
+		// Pelo toque: no sétimo de cima da tela não pula, mais abaixo pula
+		Host.Seconds(3);
+		Host.Touch(new Vector2(640, 700), TouchPhase.Began);
+		Host.Frames(10);
+		Assert.InRange(t.position.y - chao, -0.1f, 0.1f);
+		Host.Touch(new Vector2(640, 100), TouchPhase.Began);
+		Host.Frames(10);
+		Assert.True(t.position.y - chao > 0.3f);
 		Assert.Empty(Host.Errors);
 	}
 
