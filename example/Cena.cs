@@ -315,7 +315,7 @@ public static class Cena
 		for (int i = 0; i < 4; i++){ Filho(losango.transform, "s" + i, i, i, 0); Filho(losango.transform, "i" + i, i, -i, 0); Filho(losango.transform, "t" + i, 7 - i, i, 0); Filho(losango.transform, "f" + i, 7 - i, -i, 0); }
 		formasDeMoedas = new[]{ seta, losango };
 
-		GameObject barril = Obstaculo("Barril", 1, 1.5f);
+		GameObject barril = Obstaculo("Barril", 1, 2);
 		((Obstaculo)barril.GetComponent(typeof(Obstaculo))).prefabDestruido = Prefab(null, "Barril destruido");
 
 		// O obstáculo combinado: as partes batem uma vez só, pelo pai com a tag

@@ -20,6 +20,7 @@ namespace UnityEngine {
 		public Vector3 eulerAngles {
 			get {
 				double n = Math.Sqrt(x * x + y * y + z * z + w * w);
+				if (n == 0) return Vector3.zero;		// the engine reads a zero quaternion as no rotation
 				double qx = x / n, qy = y / n, qz = z / n, qw = w / n;
 				double m12 = 2 * (qy * qz - qw * qx);
 				double ex, ey, ez;

@@ -174,13 +174,24 @@ namespace UnityEngine
 					rb.velocity -= Axis(i, A(rb.velocity, i));
 					foreach (int k in mine) box[k] = Box(cols[k]);
 				}
+				// what is still inside a solid collider (a collider that grew) goes out the shortest way
+				foreach (int k in mine) if (!cols[k].isTrigger)
+					for (int j = 0; j < cols.Length; j++)
+					{
+						if (body[j] == rb || cols[j].isTrigger || !Overlap(box[k], box[j], Eps)) continue;
+						int s = Enumerable.Range(0, 6).OrderBy(a => a < 3 ? box[j][3 + a] - box[k][a] : box[k][a] - box[j][a - 3]).First(), i = s % 3;
+						float pen = s < 3 ? box[j][3 + i] - box[k][i] : box[j][i] - box[k][3 + i];
+						rb.transform.position += Axis(i, pen);
+						if (A(rb.velocity, i) * pen < 0) rb.velocity -= Axis(i, A(rb.velocity, i));
+						foreach (int m in mine) box[m] = Box(cols[m]);
+					}
 			}
 
 			// pairs with a rigidbody on one side at least, swept along x; the key puts a side with a rigidbody first
 			var now = new Dictionary<(Collider, Collider), bool>();
 			var order = Enumerable.Range(0, cols.Length).OrderBy(k => box[k][0]).ToArray();
 			for (int a = 0; a < order.Length; a++)
-				for (int b = a + 1; b < order.Length && box[order[b]][0] < box[order[a]][3] + Eps; b++)
+				for (int b = a + 1; b < order.Length && box[order[b]][0] <= box[order[a]][3] + Eps; b++)
 				{
 					int i = order[a], j = order[b];
 					bool trigger = cols[i].isTrigger || cols[j].isTrigger;

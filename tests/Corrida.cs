@@ -197,7 +197,7 @@ public class Corrida
 
 		// A nave atira no obstáculo à frente, e o tiro o destrói
 		NaveMamilosController nave = (NaveMamilosController)p.GetPlayerController();
-		p.transform.position = new Vector3(p.transform.position.x, 1.2f, 0);
+		p.transform.position = new Vector3(p.transform.position.x, 1.6f, 0);
 		GameObject barril = Por(Obstaculo("Barril"), 6, 0);
 		Host.Seconds(0.3f);
 		Assert.False(barril.activeSelf);
