@@ -71,11 +71,13 @@ public class GUICustomizarMussoumano : CustomizarMussoumano
 	// A câmera do menu se aproxima da cabeça enquanto a tela está aberta
 	public override void OnEnable(){
 		base.OnEnable();
+		menuPrincipal.scriptCamera.StopAllCoroutines();
 		menuPrincipal.scriptCamera.StartCoroutine(menuPrincipal.scriptCamera.ZoomIn());
 	}
 	
 	// Ao voltar, a câmera se afasta e o Mussoumano veste de novo o que estava vestindo
 	public override void Fechar(){
+		menuPrincipal.scriptCamera.StopAllCoroutines();
 		menuPrincipal.scriptCamera.StartCoroutine(menuPrincipal.scriptCamera.ZoomOut());
 		EncontrarIndice(playerInfo.GetVisualAtivo(TipoDeParteMussoumano.COBERTURA), coberturas);
 		EncontrarIndice(playerInfo.GetVisualAtivo(TipoDeParteMussoumano.ROUPA), roupas);

@@ -6,7 +6,7 @@ using UnityEngine;
 [System.Serializable]
 public class GameInfo {
 
-	//loja desta build, usada quando roda em Android (um teste pode trocar)
+	//loja desta build, usada quando roda em Android (o host a define)
 	public static TipoAndroid tipoAndroid = TipoAndroid.GOOGLE_PLAY;
 	
 	public static TipoAndroid GetTipoAndroid(){

@@ -555,8 +555,8 @@ public class GameManager : MonoBehaviour
         if ((nBlocosCenario % 3 == 0) && (playerStatus.GetLatifas() < 37))
             SpawnLatifa(posicaoDoCenario);
         
-        // Only one of pig item, magnet or emerald is placed per block; a true result skips the
-        // later tries.
+        // Only one of pig item, magnet, emerald or Christmas gift is placed per block; a true
+        // result skips the later tries.
         bool temPorco = false;
         PlayerController controle = (PlayerController)jogador.GetComponent(typeof(PlayerController));
         if (controle)

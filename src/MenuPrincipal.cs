@@ -79,6 +79,7 @@ using System.Collections;
 
 		AnalyticsHelper.Setup();
 		if(Application.platform == RuntimePlatform.IPhonePlayer) GameCenterHelper.Setup();
+		if(GameInfo.GetTipoAndroid() == TipoAndroid.GOOGLE_PLAY) GoogleGames.Setup(Opcoes.GetOpcoes().GetSocial());
 		
 		if(Anuncios.TemHelper()){
 			Anuncios.SolicitarBanner();
@@ -301,8 +302,8 @@ using System.Collections;
 		
 		
 		
-		// Each success handler calls Sincronizar again; each failure handler calls
-		// ErroNaSincronizacao instead.
+		// Each success handler calls Sincronizar again (on iPhone, the next Game Center board); a
+		// Google Play failure calls ErroNaSincronizacao, while on iPhone an empty board just passes.
 		if(gameCenter) GameCenterHelper.SincronizarProximoPlacar(); else GoogleGames.Sincronizar();
 	}
 	

@@ -185,18 +185,17 @@ public class TelaDePontos : MonoBehaviour
 			AudioSource.PlayClipAtPoint(audioProgressoDoCamelo, Vector3.zero);
 
 
-		int progresso = distanciaCorridaPeloCameloBlindado;
-		// Integer division. For example, 300 distance gives 150 units drained per second, while
-		// experienciaCamelo rises by the same amount.
+		float progresso = distanciaCorridaPeloCameloBlindado, experienciaInicial = experienciaCamelo;
+		// Drains in two seconds: 300 distance gives 150 units per second, while experienciaCamelo
+		// rises by the same amount and ends at exactly what was ridden.
 		float deltaProgresso = progresso/2;
 
 		while(progresso > 0)
 		{
 			if(nvCamelo < ExperienciaCamelo.NivelMaximo())
 			{
-				experienciaCamelo += deltaProgresso*Time.deltaTime;
-				// Truncating to int drops at least one unit per frame when the step is fractional.
-				progresso = (int)(progresso - deltaProgresso*Time.deltaTime);
+				progresso = Mathf.Max(progresso - deltaProgresso*Time.deltaTime, 0);
+				experienciaCamelo = experienciaInicial + distanciaCorridaPeloCameloBlindado - progresso;
 
 				if(experienciaCamelo >= ExperienciaCamelo.GetExperienciaNecessaria(nvCamelo + 1))
 				{

@@ -47,6 +47,7 @@ namespace UnityEngine
 			c.Step();
 			return c;
 		}
+		public void StopAllCoroutines() { foreach (var c in Host.coroutines) if (c.owner == this) c.done = true; }
 		public static void print(object message) => Console.WriteLine(message);
 	}
 }

@@ -99,6 +99,7 @@ namespace UnityEngine
 		public static bool Drew(string textOrName) => Drawn.Any(g => g.Text == textOrName || g.Name == textOrName);
 
 		public static RuntimePlatform Platform { get => Application.platform; set => Application.platform = value; }
+		public static Dictionary<string, long> GameCenterScores => Social.scores;
 		public static string PrefsFile { get => PlayerPrefs.file; set { PlayerPrefs.file = value; PlayerPrefs.Load(); } }
 
 		// ---- the engine's side ----

@@ -86,6 +86,7 @@ namespace UnityEngine {
 	public static class Mathf {
 		public static float Sin(float f){ return (float)Math.Sin(f); }
 		public static int Max(int a, int b){ return a > b ? a : b; }
+		public static float Max(float a, float b){ return a > b ? a : b; }
 		public static float Clamp01(float v){ return v < 0 ? 0 : v > 1 ? 1 : v; }
 		static float Repeat(float t, float length){ return t - (float)Math.Floor(t / length) * length; }
 		public static float PingPong(float t, float length){ t = Repeat(t, length * 2); return length - Math.Abs(t - length); }

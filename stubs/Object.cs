@@ -21,7 +21,6 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) => !Dead(o);
 		public static bool operator ==(Object a, Object b) => Dead(a) ? Dead(b) : ReferenceEquals(a, b);
 		public static bool operator !=(Object a, Object b) => !(a == b);
-		public override string ToString() => name;
 
 		public static void Destroy(Object obj, float t = 0) { if (obj) Host.destroyQueue.Add((obj, Time.now + t)); }
 		public static void DontDestroyOnLoad(Object target)

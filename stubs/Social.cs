@@ -13,7 +13,7 @@ namespace UnityEngine.SocialPlatforms {
 
 namespace UnityEngine {
 	public static class Social {
-		static Dictionary<string, long> scores = new Dictionary<string, long>();
+		internal static Dictionary<string, long> scores = new Dictionary<string, long>();
 		static Dictionary<string, double> progress = new Dictionary<string, double>();
 
 		public static ILocalUser localUser { get { return new LocalUser(); } }
