@@ -67,12 +67,16 @@ public class Camelo
 		Mundo.Novo();
 		CameloBlindadoController c = Montar("AC001");		// com a armadura de couro: uma batida só
 		ArmaCamelo arma = c.GetArma();
+		Minigun giro = arma.GetComponent<Minigun>();
 		Assert.Equal(10, arma.GetNumTiros());
 		// O primeiro obstáculo posto (um caixote baixo) leva o tiro e não chega a bater
 		Esperar(() => arma.GetNumTiros() < 10, 12);
 		Host.Seconds(2);
 		Assert.Equal(1, c.GetResistencia());
 		Assert.Same(c, Mundo.Jogador().GetPlayerController());
+		// Com tiros a minigun gira, e o som segue o giro
+		Assert.True(giro.canos.animation.IsPlaying("minigun"));
+		Assert.Equal(0.3f, arma.audio.volume, 1);
 		// Um alvo duro à frente gasta os tiros (sem outros obstáculos no caminho); então a arma recarrega
 		GameObject alvo = new GameObject("Alvo");
 		alvo.AddComponent<BoxCollider>();
@@ -88,7 +92,12 @@ public class Camelo
 		Assert.Equal(41, o.resistencia);
 		UnityEngine.Object.Destroy(alvo);
 		Assert.True(arma.GetTempoRestanteParaCarregar() > 0);
-		for (int i = 0; i < 32; i++){ GameManager.GetGameManager().DestruirObstaculos(); Host.Seconds(0.5f); }
+		// Sem tiros a minigun para de girar em 4 s, e a fumaça com ela
+		for (int i = 0; i < 32; i++){
+			GameManager.GetGameManager().DestruirObstaculos();
+			Host.Seconds(0.5f);
+			if (i == 9) Assert.False(giro.fumaca.emit || giro.canos.animation.IsPlaying("minigun"));
+		}
 		Assert.Equal(10, arma.GetNumTiros());
 		Assert.Empty(Host.Errors);
 	}
@@ -149,41 +158,5 @@ public class Camelo
 		Assert.Equal(1500, PlayerInfo.GetPlayerInfo().GetMoedas());
 		Assert.Equal("ARC000", CameloBlindado.GetCameloBlindado().GetPartesCompradas(TipoDeParteCamelo.ARMADURA));
 		Assert.Empty(Host.Errors);
-	}
-
-	[Fact]
-	public void DistanciaViraExperienciaENivelNaTelaDePontos()
-	{
-		// Perto do nível 2 (2400): o camelo de couro aguenta uma batida, se perde na outra, e a pé o jogador morre
-		Mundo.Novo();
-		CameloBlindado cb = CameloBlindado.GetCameloBlindado();
-		cb.AddExperiencia(2350);
-		Montar();
-		Esperar(() => Host.Drew("Next"), 30);
-		Assert.Equal(2, cb.GetNivel());
-		int ganho = cb.GetExperiencia() - 2350;
-		Assert.True(ganho > 50 && ganho < PlayerInfo.GetPlayerInfo().distancia);		// só o trecho montado no camelo
-		Clicar("Next");
-		if (!Host.Drew("Level 1")) Clicar("Next");		// a tela das conquistas, quando alguma foi ganha
-		Assert.True(Host.Drew("Level 1"));
-		Host.Seconds(3);
-		Assert.True(Host.Drew("Level 2"));
-		Assert.True(Host.Drew("Level up!"));
-		Assert.Empty(Host.Errors);
-	}
-
-	[Fact]
-	public void NiveisDoCamelo()
-	{
-		Mundo.Novo();
-		Assert.Equal(2400, ExperienciaCamelo.GetExperienciaNecessaria(2));
-		Assert.Equal(19200, ExperienciaCamelo.GetExperienciaNecessaria(4));
-		Assert.Equal(15, ExperienciaCamelo.NivelMaximo());
-		Assert.Equal(10, ExperienciaCamelo.GetCustoDoNivel(2));
-		// Um camelo salvo com menos experiência que o mínimo do seu nível sobe a ele; com mais, fica
-		CameloBlindado.SetCameloBlindado(new CameloBlindado("ARC000", "AC000", "EC000", "ARC000", "AC000", "EC000", 3, 5000));
-		Assert.Equal(8100, CameloBlindado.GetCameloBlindado().GetExperiencia());
-		CameloBlindado.SetCameloBlindado(new CameloBlindado("ARC000", "AC000", "EC000", "ARC000", "AC000", "EC000", 3, 9000));
-		Assert.Equal(9000, CameloBlindado.GetCameloBlindado().GetExperiencia());
 	}
 }

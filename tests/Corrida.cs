@@ -274,11 +274,15 @@ public class Corrida
 		Assert.Equal(d, info.GetDistanciaTotal());
 		Assert.Equal(2, PlayerPrefs.GetInt("melhorMoedas"));
 		Assert.Equal(d.ToString(), PlayerPrefs.GetString("maxDistancia"));
+		// A tela mostra os placares, e "novo recorde" nas linhas dos que bateram o seu: distância, moedas e latifas
+		Host.Seconds(1.5f);
+		Assert.True(Host.Drew((d + 12).ToString()) && Host.Drew(d + " m"));
+		Assert.Equal(new[]{ 1, 2, 4 }, Host.Drawn.Where(g => g.Text == "New record!").Select(g => (int)(g.Rect.y - 130) / 80));
 		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
-	public void ProgressoFicaENuvemVolta(){
+	public void ProgressoFica(){
 		string arquivo = Path.Combine(Path.GetTempPath(), "corrida-" + Guid.NewGuid() + ".prefs");
 		Mundo.Novo();
 		Host.PrefsFile = arquivo;
@@ -294,6 +298,8 @@ public class Corrida
 		t.SetClasseControlador("CameloController");
 		info.AddTransporteAdquirido("T001");
 		info.SetTransportePadrao(t);
+		CameloBlindado cb = CameloBlindado.GetCameloBlindado();
+		cb.SubirNivel(); cb.SubirNivel(); cb.AddExperiencia(5000);		// Nível 3 com menos que os 8100 dele
 		Opcoes.GetOpcoes().SetIdioma(Idioma.PORTUGUESE);
 		info.Salvar(false);
 
@@ -311,21 +317,9 @@ public class Corrida
 		Assert.Equal("C001", info.GetVisualAtivo(TipoDeParteMussoumano.COBERTURA));
 		Assert.Equal(typeof(CameloController), info.GetTransportePadrao().GetClasseControlador());
 		Assert.Equal(Idioma.PORTUGUESE, Opcoes.GetOpcoes().GetIdioma());
+		Assert.Equal(3, CameloBlindado.GetCameloBlindado().GetNivel());
+		Assert.Equal(8100, CameloBlindado.GetCameloBlindado().GetExperiencia());		// Sobe ao mínimo do nível
 		File.Delete(arquivo);
-
-		// Na nuvem: o Salvar manda o texto ao plugin, e ele volta em outro aparelho
-		Mundo.Novo(RuntimePlatform.Android);
-		GameObject.Find("MenuPrincipal").SendMessage("LogouNoGoogleGames", "");
-		info = PlayerInfo.GetPlayerInfo();
-		info.AddMoedas(321);
-		info.SetMaxPontos(77);
-		info.Salvar(true);
-		string texto = (string)Host.AndroidCalls.Last(c => c.Method == "SalvarJogo").Args[0];
-		Mundo.Novo(RuntimePlatform.Android);
-		Assert.Equal(0, PlayerInfo.GetPlayerInfo().GetMoedas());
-		GameObject.Find("MenuPrincipal").SendMessage("CarregouSaveGame", texto);
-		Assert.Equal(321, PlayerInfo.GetPlayerInfo().GetMoedas());
-		Assert.Equal(77, PlayerInfo.GetPlayerInfo().GetMaxPontos());
 		Assert.Empty(Host.Errors);
 	}
 

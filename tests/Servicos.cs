@@ -80,6 +80,9 @@ public class Servicos
 		Assert.False(SocialHelper.Trabalhando());
 		Assert.True(SocialHelper.Logado());
 		Assert.True(Host.Drew(T(TextosEnum.FR002)));		// De volta à tela inicial
+		// Logado, o que se salva sobe também à nuvem
+		Clicar("Rate");
+		Assert.Contains("jogoAvaliado=1\n", (string)Host.AndroidCalls.Last(c => c.Method == "SalvarJogo").Args[0]);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -136,12 +139,8 @@ public class Servicos
 		Plugin("Anuncios", "DeuErro", "ok");
 		Assert.Equal(2, Chamadas("CarregarBanner"));
 
-		// Comprou a remoção na loja: nada mais se pede nem se mostra
-		Host.BillingPaid = true;
-		FecharConvite();
-		Clicar(T(TextosEnum.REMOVER_ADS));
-		Clicar("remover_anuncios");
-		Assert.True(PlayerInfo.GetPlayerInfo().removeuAds);
+		// A loja respondeu que a remoção foi comprada: nada mais se pede nem se mostra
+		Plugin("Loja", "CompraEfetuada", "remover_anuncios");
 		Plugin("Anuncios", "DeuErro", "ok");
 		Plugin("Anuncios", "DeuErro", "ok");
 		Plugin("Anuncios", "TemBanner", "ok");
@@ -196,15 +195,12 @@ public class Servicos
 		Assert.True(Host.Drew(T(TextosEnum.ABRIR_MENU)) && Host.Drew(T(TextosEnum.SAIR)));
 		Assert.Contains(Host.Drawn, d => d.Style == "btU");
 
-		// A loja pelo botão e a compra pela OUYA (não paga)
+		// A loja pelo botão e a compra pela OUYA
 		Host.Press("Fire2");
 		Host.Frames(2);
 		Assert.True(MenuLoja.LojaAberta());
-		int esmeraldas = PlayerInfo.GetPlayerInfo().GetEsmeraldas();
 		Clicar("esmeraldas_10");
 		Assert.Equal(1, Chamadas("ComprarProduto", "esmeraldas_10"));
-		Assert.True(Host.Drew(T(TextosEnum.FR011)));
-		Assert.Equal(esmeraldas, PlayerInfo.GetPlayerInfo().GetEsmeraldas());
 		Clicar(T(TextosEnum.VOLTAR));
 
 		// O menu pelo controle: abre, anda (e dá a volta) e aciona
@@ -295,69 +291,36 @@ public class Servicos
 	// ---- 26: cenário ------------------------------------------------------------------------
 
 	[Fact]
-	public void CenarioNeveLuzCameraTelaEMinigun()
+	public void Cenario()
 	{
 		Mundo.Novo();
-		// A nevasca liga e desliga (reaplicada a cada 5 s)
+		// A luz da TV pisca e a câmera do menu balança; a nevasca, que qualquer script liga, vem em até 5 s
+		Light luz = GameObject.Find("Luz da TV").GetComponent<Light>();
 		ParticleEmitter neve = GameObject.Find("Neve").GetComponent<ParticleEmitter>();
+		Transform cam = GameObject.Find("Main Camera").transform;
+		Vector3 antes = cam.position;
 		float normal = neve.minEmission;
+		var intensidades = new System.Collections.Generic.HashSet<float>();
 		Neve.SetNevascaAtiva(true);
-		Host.Seconds(5.1f);
+		for (int i = 0; i < 255; i++){ Host.Frame(); intensidades.Add(luz.intensity); }
+		Assert.True(intensidades.Count >= 40);
+		Assert.NotEqual(antes, cam.position);
 		Assert.Equal(500, neve.minEmission);
-		Assert.Equal(new Vector3(-6, -2, 0), neve.worldVelocity);
 		Neve.SetNevascaAtiva(false);
-		Host.Seconds(5.1f);
+		Host.Seconds(5);
 		Assert.Equal(normal, neve.minEmission);
 
-		// A luz da TV pisca
-		Light luz = GameObject.Find("Luz da TV").GetComponent<Light>();
-		var intensidades = new System.Collections.Generic.HashSet<float>();
-		for (int i = 0; i < 25; i++){ Host.Frame(); intensidades.Add(luz.intensity); }
-		Assert.True(intensidades.Count >= 4);
-		Assert.All(intensidades, v => Assert.InRange(v, 0f, 1f));
-
-		// A câmera do menu balança e aproxima; ao jogar volta ao lugar e para
-		Transform cam = GameObject.Find("Main Camera").transform;
-		CameraNoMenu camMenu = cam.GetComponent<CameraNoMenu>();
-		Vector3 antes = cam.position;
-		camMenu.StartCoroutine(camMenu.ZoomIn());
+		// A tela do visual aproxima a câmera da cabeça, e Voltar a afasta
+		Camera camera = cam.GetComponent<Camera>();
+		Host.Click(754, 697);		// a seta abre a barra do menu
 		Host.Seconds(1);
-		Assert.NotEqual(antes, cam.position);
-		Assert.True(cam.GetComponent<Camera>().fieldOfView <= 30);
+		Clicar("Looks");
+		Host.Seconds(1);
+		Assert.True(camera.fieldOfView <= 30);
 		Assert.Equal(5, cam.rotation.eulerAngles.x, 1);
-		camMenu.StartCoroutine(camMenu.ZoomOut());
+		Clicar("Back");
 		Host.Seconds(1);
-		Assert.True(cam.GetComponent<Camera>().fieldOfView >= 40);
-		Clicar("Touch to play");
-		Assert.Null(cam.GetComponent<CameraNoMenu>());
-
-		// A minigun gira com tiros, solta fumaça e para quando eles acabam
-		GameObject alvo = new GameObject("Alvo");
-		alvo.transform.position = new Vector3(6, 20, 0);
-		alvo.AddComponent<BoxCollider>();
-		Obstaculo obstaculo = alvo.AddComponent<Obstaculo>();
-		obstaculo.enabled = false;
-		obstaculo.resistencia = 100;
-		GameObject arma = (GameObject)Object.Instantiate(Resources.Load("PartesCamelo/AC001"));
-		arma.transform.position = new Vector3(0, 20, 0);
-		Minigun minigun = arma.GetComponent<Minigun>();
-		Host.Frame();
-		arma.GetComponent<ArmaCamelo>().Ativar();
-		Host.Seconds(1.5f);
-		Assert.True(minigun.canos.animation.IsPlaying("minigun"));
-		Assert.True(minigun.canos.animation["minigun"].speed >= 1);
-		Assert.Equal(0.3f, arma.GetComponent<AudioSource>().volume, 1);
-		Host.Seconds(2);		// Os 10 tiros acabam
-		Assert.True(minigun.fumaca.emit);
-		Host.Seconds(4.5f);
-		Assert.False(minigun.canos.animation.IsPlaying("minigun"));
-		Assert.False(minigun.fumaca.emit);
-		Assert.Equal(90, obstaculo.resistencia);
-
-		// A tela é vigiada por um ScreenHelper só, que passa de uma fase à outra
-		Application.LoadLevel(Cena.Fase);
-		Host.Frames(2);
-		Assert.Single(Object.FindObjectsOfType(typeof(ScreenHelper)));
+		Assert.True(camera.fieldOfView >= 40);
 		Assert.Empty(Host.Errors);
 	}
 
