@@ -27,7 +27,7 @@ public class Camelo
 		Assert.True(ate());
 	}
 
-	// Do menu, com o camelo já comprado: Montaria, vai até ele (o mais caro) e abre a customização
+	// Do menu: Montaria, vai até o camelo (o mais caro), compra, monta e abre a customização
 	static void AbrirCustomizar(int moedas, int esmeraldas){
 		Mundo.Novo();
 		PlayerInfo pi = PlayerInfo.GetPlayerInfo();

@@ -184,11 +184,15 @@ public class Corrida
 		foreach (Type tipo in new[]{ typeof(TapeteVoadorController), typeof(SkateVoadorController), typeof(CameloController), typeof(KibeTunadoController),
 			typeof(EsfihaController), typeof(CameloZumbiController), typeof(NuvemController), typeof(NaveMamilosController) }){
 			gm.DestruirObstaculos();
+			p.transform.position = new Vector3(p.transform.position.x, 1.1f, 0);		// caindo logo acima do chão: o novo fica sobre ele
+			p.rigidbody.velocity = new Vector3(p.rigidbody.velocity.x, -9, 0);
 			p.SetPlayerController(tipo, true);
 			Host.Seconds(2.5f);
 			float y = p.transform.position.y;
+			Assert.True(y > 1, tipo.Name + " " + y);
 			Host.Hold("Space");
 			Host.Seconds(0.4f);
+			if (tipo == typeof(KibeTunadoController)) Assert.InRange(p.transform.rotation.eulerAngles.z, 5, 75);		// inclina subindo
 			Host.Release("Space");
 			bool sobe = tipo != typeof(NuvemController) && tipo != typeof(NaveMamilosController);
 			Assert.True(sobe ? p.transform.position.y > y + 0.5f : p.transform.position.y < y - 0.3f, tipo.Name + " " + y + " " + p.transform.position.y);
@@ -255,7 +259,9 @@ public class Corrida
 		Assert.False(p.Morrendo());
 		Assert.True(p.rigidbody.velocity.x > 5);
 
-		// Sem reviver em 2 s, a partida acaba
+		// Sem reviver em 2 s, a partida acaba; longe (depois de 2048 m, sem esperar o chão de lá) também se morre
+		p.rigidbody.useGravity = false;
+		p.transform.position += new Vector3(2100, 0, 0);
 		Bater();
 		Host.Seconds(1.8f);
 		Assert.Null(gm.GetComponent(typeof(GUITelaDePontos)));

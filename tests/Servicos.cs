@@ -43,13 +43,13 @@ public class Servicos
 	public void GooglePlayGamesEntraESincroniza()
 	{
 		Mundo.Novo(RuntimePlatform.Android, TipoAndroid.GOOGLE_PLAY);
+		Assert.Equal(1, Chamadas("Setup", false));		// O plugin começa na abertura, sem entrar sozinho
+		Plugin("MenuPrincipal", "CompletouSetupGoogleGames", "ok");
+		Assert.Equal(0, Chamadas("Start"));
 		Host.Seconds(1);
 		Clicar(T(TextosEnum.ENTRAR_GOOGLE));		// O convite da tela inicial
-		Assert.Equal(1, Chamadas("Setup", true));
+		Assert.Equal(1, Chamadas("beginUserInitiatedSignIn"));
 		Assert.True(Opcoes.GetOpcoes().GetSocial());
-
-		Plugin("MenuPrincipal", "CompletouSetupGoogleGames", "ok");
-		Assert.Equal(1, Chamadas("Start"));
 		Plugin("MenuPrincipal", "LogouNoGoogleGames", "ok");
 		Assert.Equal(1, Chamadas("CarregarJogo"));
 		Assert.True(Host.Drew(T(TextosEnum.FR024) + "..."));		// Carregando dados
@@ -83,6 +83,14 @@ public class Servicos
 		// Logado, o que se salva sobe também à nuvem
 		Clicar("Rate");
 		Assert.Contains("jogoAvaliado=1\n", (string)Host.AndroidCalls.Last(c => c.Method == "SalvarJogo").Args[0]);
+
+		// Na abertura seguinte quem entrou entra de novo sem tocar em nada
+		Mundo.ZerarEstaticos();
+		Host.LoadLevel(Cena.Fase);
+		Host.Frame();
+		Assert.Equal(1, Chamadas("Setup", true));
+		Plugin("MenuPrincipal", "CompletouSetupGoogleGames", "ok");
+		Assert.Equal(1, Chamadas("Start"));
 		Assert.Empty(Host.Errors);
 	}
 
@@ -310,17 +318,19 @@ public class Servicos
 		Host.Seconds(5);
 		Assert.Equal(normal, neve.minEmission);
 
-		// A tela do visual aproxima a câmera da cabeça, e Voltar a afasta
+		// A tela do visual aproxima a câmera da cabeça, e Voltar a afasta, mesmo no meio do caminho
 		Camera camera = cam.GetComponent<Camera>();
 		Host.Click(754, 697);		// a seta abre a barra do menu
 		Host.Seconds(1);
 		Clicar("Looks");
+		Host.Seconds(0.2f);
+		Clicar("Back");		// antes de a câmera chegar
+		Host.Seconds(1);
+		Assert.True(camera.fieldOfView >= 40);
+		Clicar("Looks");
 		Host.Seconds(1);
 		Assert.True(camera.fieldOfView <= 30);
 		Assert.Equal(5, cam.rotation.eulerAngles.x, 1);
-		Clicar("Back");
-		Host.Seconds(1);
-		Assert.True(camera.fieldOfView >= 40);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -332,14 +342,13 @@ public class Servicos
 		Mundo.Novo(RuntimePlatform.Android, TipoAndroid.GOOGLE_PLAY);
 		Host.Seconds(1);
 		Clicar(T(TextosEnum.ENTRAR_GOOGLE));
-		Plugin("MenuPrincipal", "CompletouSetupGoogleGames", "ok");
 		Plugin("MenuPrincipal", "LogouNoGoogleGames", "ok");
 		Plugin("MenuPrincipal", "ErroAoCarregarSaveGame", "erro");		// Falhou: para de trabalhar
 		Assert.False(SocialHelper.Trabalhando());
 
 		// Entrar de novo (as opções chamam o mesmo SignIn): conectando, e o login pode falhar
 		GoogleGames.SignIn();
-		Assert.Equal(1, Chamadas("beginUserInitiatedSignIn"));
+		Assert.Equal(2, Chamadas("beginUserInitiatedSignIn"));
 		Assert.True(SocialHelper.Trabalhando());
 		Host.Frame();
 		Assert.True(Host.Drew(T(TextosEnum.FR024) + "..."));

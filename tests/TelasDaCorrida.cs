@@ -130,6 +130,7 @@ public class TelasDaCorrida
 		Assert.True(Host.Drew("Armoured camel") && Host.Drew("Level 1"));
 		Host.Seconds(3);
 		Assert.True(Host.Drew("Level 2") && Host.Drew("Level up!"));
+		Assert.True(Host.Drew("Experience: " + cb.GetExperiencia() + " / " + ExperienciaCamelo.GetExperienciaNecessaria(3)));		// Tudo o que foi salvo
 		Assert.False(Host.Drew("Next"));
 		Clicar("Back");
 		Assert.True(Host.Drew("Achievements unlocked"));
