@@ -57,7 +57,8 @@ static class Program
 	static void Responder(string arg){
 		string[] r = arg.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
 		GameObject alvo = r.Length > 1 ? GameObject.Find(r[0]) : null;
-		if (alvo == null) Console.WriteLine("nenhum objeto \"" + (r.Length > 1 ? r[0] : "") + "\" para a resposta (reply OBJETO MENSAGEM [TEXTO])");
+		if (r.Length < 2) Console.WriteLine("? reply OBJETO MENSAGEM [TEXTO]");
+		else if (alvo == null) Console.WriteLine("nenhum objeto \"" + r[0] + "\"");
 		else if (alvo.GetComponent(typeof(MenuLoja)) != null) Console.WriteLine("recusado: a loja só recebe a resposta da cobrança, que é não pago");
 		else { alvo.SendMessage(r[1], r.Length > 2 ? r[2].Replace("\\n", "\n") : ""); Host.Frame(); }
 	}
