@@ -70,6 +70,25 @@ public class TelasDaCorrida
 		Assert.Empty(Host.Errors);
 	}
 
+	// A regra de cada tipo de conquista: com os números da partida e da carreira acima de todos os
+	// valores, só as de latifas seguidas (que contam resgates de verdade) ficam de fora
+	[Fact]
+	public void CadaTipoDeConquistaSeGanhaPeloSeuNumero()
+	{
+		Mundo.Novo();
+		Info().SetPontosTotais(1000000);
+		Mundo.Jogar();
+		PlayerStatus p = Mundo.Jogador();
+		for (int i = 0; i < 60000; i++){ p.AddMoeda(); if (i < 300) p.AddEsmeralda(); if (i < 10) p.AddLatifa(); }		// como os itens fazem
+		p.rigidbody.useGravity = false;
+		p.transform.position += new Vector3(110000, 0, 0);
+		Host.Frame();
+		Desistir();
+		Conquista[] cs = ((SistemaConquistas)GameManager.GetGameManager().GetComponent(typeof(SistemaConquistas))).GetConquistas();
+		Assert.All(cs, c => Assert.Equal(c.tipo != "latifas_seguidas", Info().conquistas.Contains(c.codigo)));
+		Assert.Empty(Host.Errors);
+	}
+
 	[Fact]
 	public void ConquistasGanhasPagamOPremioUmaVezSo()
 	{
