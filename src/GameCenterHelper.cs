@@ -141,7 +141,7 @@ public class GameCenterHelper : MonoBehaviour {
 			if(resultado){														//Se a consulta retornou com sucesso, mostra a pontuacao na Tela Principal
 				UnityEngine.SocialPlatforms.IScore s=placar.localUserScore;
 				telaPrincipal.RecebeuLeaderboard(s.value.ToString());
-			}else{																//Caso a consulta tenha retornado vazia, provavelmente nao existe placar ainda (nunca houve um envio de pontuacao) retorna os placares por "vazio" e prossegue
+			}else{																//Caso a consulta tenha retornado vazia, provavelmente nao existe placar ainda (nunca houve um envio de pontuacao) a Tela Principal o conta como 0 e prossegue
 				telaPrincipal.NaoRecebeuLeaderboard("ok");
 			}
 		}else{																	//Caso a TelaPrincipal nao esteja instanciada, marca o Erro na sincronizacao e aguarda

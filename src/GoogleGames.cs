@@ -135,6 +135,7 @@ public class GoogleGames : MonoBehaviour {
 		else																		//Caso o estado da Sincronizacao seja qqr valor exceto sincronizado segue o fluxo normal
 			switch(estado){															//Caso o estado da Sincronizacao seja o valor de NAO_SINCRONIZADO
 				case EstadoSincronizacao.NAO_SINCRONIZADO:
+					indicePlacares=0;														//Os placares recomecam do primeiro
 					LoadGame();
 					estado=EstadoSincronizacao.SINCRONIZANDO_SAVE;									//O estado da Sincronizacao eh alterada para SINCRONIZANDO SAVE e eh requisitado o que esta salvo na nuvem do google play
 					break;
@@ -152,8 +153,9 @@ public class GoogleGames : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// This is the only place indicePlacares advances. Index 0 returns the MELHOR_PONTUACAO id and
-	/// leaves the index at 1. Call it only after the array exists and while the index is below 4.
+	/// This is the only place indicePlacares advances; a sync that starts from the cloud save sets
+	/// it back to 0. Index 0 returns the MELHOR_PONTUACAO id and leaves the index at 1.
+	/// Call it only after the array exists and while the index is below 4.
 	/// </summary>
 	public static string ProcessarPlacar	(	){										//Retorna o proximo placar a ser sincronizado
 		string placar=placaresParaSincronizar[indicePlacares];				//Guarda o placar a ser sincronizado no momento

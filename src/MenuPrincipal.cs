@@ -303,7 +303,7 @@ using System.Collections;
 		
 		
 		// Each success handler calls Sincronizar again (on iPhone, the next Game Center board); a
-		// Google Play failure calls ErroNaSincronizacao, while on iPhone an empty board just passes.
+		// Google Play failure calls ErroNaSincronizacao, while on iPhone an empty board counts as 0.
 		if(gameCenter) GameCenterHelper.SincronizarProximoPlacar(); else GoogleGames.Sincronizar();
 	}
 	
@@ -316,8 +316,8 @@ using System.Collections;
 	
     public virtual void NaoRecebeuLeaderboard(string msg)
     {
-        // No Game Center o placar ainda vazio so passa para o proximo
-        if(Application.platform == RuntimePlatform.IPhonePlayer) GameCenterHelper.SincronizarProximoPlacar();
+        // No Game Center o placar ainda vazio conta como 0: o valor local maior sobe e segue para o proximo
+        if(Application.platform == RuntimePlatform.IPhonePlayer) RecebeuLeaderboard("0");
         else GoogleGames.ErroNaSincronizacao();
 	}
 	

@@ -207,17 +207,21 @@ public class SistemaConquistas : MonoBehaviour
 	{
 		playerInfo.conquistas = RuntimeServices.op_Addition(playerInfo.conquistas , conquistas[indice].codigo);
 		conquistas[indice].conquistada = true;
-		// The local record is always updated. The online unlock happens only with the social
-		// option on in a Google Play build.
+		// The local record is always updated. The online unlock happens with the social option on
+		// in a Google Play build, and on iPhone through Game Center when signed in.
 		if (Opcoes.GetOpcoes().GetSocial() && GameInfo.GetTipoAndroid() == TipoAndroid.GOOGLE_PLAY)
 		{
 			GoogleGames.DesbloquearConquista(conquistas[indice].GetCodigoSocial());
+		}
+		else if (Application.platform == RuntimePlatform.IPhonePlayer)
+		{
+			GameCenterHelper.DesbloquearConquista(conquistas[indice].GetCodigoSocial());
 		}
 	}
 
 	/// <summary>
 	/// This merges the two sides. Codes unlocked online are added locally, and codes unlocked only
-	/// locally are pushed online in Google Play builds.
+	/// locally are pushed online in Google Play builds and on iPhone.
 	/// </summary>
 	public static void SincronizarConquistas(string conquistasString)
 	{
@@ -246,6 +250,10 @@ public class SistemaConquistas : MonoBehaviour
 					else if (VerificaSeConquistada(codigoInterno) && !conquistasString.Contains(codigoSocial) && GameInfo.GetTipoAndroid() == TipoAndroid.GOOGLE_PLAY)
 					{
 						GoogleGames.DesbloquearConquista(codigoSocial);
+					}
+					else if (VerificaSeConquistada(codigoInterno) && Application.platform == RuntimePlatform.IPhonePlayer)
+					{
+						GameCenterHelper.DesbloquearConquista(codigoSocial);
 					}
 				}
 			}

@@ -1,6 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 using Xunit;
 
 /// <summary>
@@ -105,6 +104,9 @@ public class Servicos
 		Social.ReportScore(300, Placar(PlacaresSociais.MELHOR_PONTUACAO), r => {});
 		Social.ReportScore(800, Placar(PlacaresSociais.MELHOR_DISTANCIA), r => {});
 		PlayerInfo.GetPlayerInfo().SetMaxPontos(500);
+		PlayerInfo.GetPlayerInfo().SetDistanciaTotal(113);		// Num placar ainda vazio na conta
+		PlayerInfo.GetPlayerInfo().SetPontosTotais(9990);
+		PlayerInfo.GetPlayerInfo().conquistas += "C001";		// Ganha só aqui
 		Host.Platform = RuntimePlatform.IPhonePlayer;
 		Host.LoadLevel(Cena.Fase);
 		Host.Frame();
@@ -115,11 +117,18 @@ public class Servicos
 		PlayerInfo info = PlayerInfo.GetPlayerInfo();
 		Assert.Contains("C003", info.conquistas);
 		Assert.Equal(800, info.GetMaxDistancia());
-		ILeaderboard placar = Social.CreateLeaderboard();
-		placar.id = Placar(PlacaresSociais.MELHOR_PONTUACAO);
-		placar.LoadScores(r => {});
-		Assert.Equal(500, placar.localUserScore.value);		// O recorde daqui subiu
+		Assert.Equal(500, Host.GameCenterScores[Placar(PlacaresSociais.MELHOR_PONTUACAO)]);		// O recorde daqui subiu
+		Assert.Equal(113, Host.GameCenterScores[Placar(PlacaresSociais.DISTANCIA_TOTAL)]);		// Também no placar vazio
 		Assert.DoesNotContain(Host.AndroidCalls, c => c.Class.Contains("GamesServices"));
+
+		// As conquistas daqui sobem: a da sincronização e a ganha numa corrida (Scorer, 10.000 pontos)
+		Mundo.Jogar();
+		Clicar("Pause");
+		Clicar("Give up");
+		Host.Seconds(1.5f);
+		string[] naConta = null;
+		Social.LoadAchievements(a => naConta = a.Select(c => c.id).ToArray());
+		Assert.Equal(new[]{ "gps_c003", "gps_c001", "gps_c028" }, naConta);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -363,8 +372,15 @@ public class Servicos
 		Plugin("MenuPrincipal", "CarregouSaveGame", "moedas=999\nemail=a@b\n");
 		Assert.NotEqual(999, Mundo.Jogador().GetMoedas());
 		Assert.Equal(1, Chamadas("GetLeaderboard"));
-		Plugin("MenuPrincipal", "NaoRecebeuLeaderboard", "erro");
+		Plugin("MenuPrincipal", "RecebeuLeaderboard", "0");
+		Plugin("MenuPrincipal", "NaoRecebeuLeaderboard", "erro");		// Falhou no segundo placar
 		Assert.False(SocialHelper.Trabalhando());
+
+		// Entrar de novo recomeça os placares do primeiro
+		GoogleGames.SignIn();
+		Plugin("MenuPrincipal", "LogouNoGoogleGames", "ok");
+		Plugin("MenuPrincipal", "CarregouSaveGame", "");
+		Assert.Equal(2, Chamadas("GetLeaderboard", Placar(PlacaresSociais.MELHOR_PONTUACAO)));
 		Assert.Empty(Host.Errors);
 	}
 
