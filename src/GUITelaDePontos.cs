@@ -19,6 +19,11 @@ public class GUITelaDePontos : TelaDePontos
 		return base.Start();
 	}
 	
+	// No controle, Back vai ao menu, como o botao Ir ao menu
+	public virtual void Update(){
+		if(mostrarInterface && GameInfo.UtilizandoGamepad() && Input.GetButtonDown("Back")) VoltarAoMenu();
+	}
+	
 	public virtual void OnGUI(){
 		if(!mostrarInterface) return;
 		GUI.matrix = GUIRects.GetInstance().matrix;

@@ -33,6 +33,11 @@ public class MenuInGame : MonoBehaviour
 		Time.timeScale = 1;
 	}
 	
+	// No controle, Back retoma, como o botao Retomar (com a loja aberta, Back fecha so ela)
+	public virtual void Update(){
+		if(pausado && GameInfo.UtilizandoGamepad() && !MenuLoja.LojaAberta() && Input.GetButtonDown("Back")) Retomar();
+	}
+	
 	public virtual void Desistir(){
 		// O NaoSalvar tira o PlayerHUD, e com ele este menu
 		Retomar();

@@ -122,6 +122,7 @@ public class MenuLoja : MonoBehaviour
 			if(GameInfo.GetTipoAndroid() == TipoAndroid.GOOGLE_PLAY || GameInfo.GetTipoAndroid() == TipoAndroid.OUYA)
 				if(GUI.Button(new Rect(820, 600, 400, 90), textos.GetTexto(TextosEnum.RESGATAR_COMPRAS), "botao")) ResgatarCompras();
 		}
-		if(GUI.Button(new Rect(30, 610, 200, 90), textos.GetTexto(TextosEnum.VOLTAR), "botao")) Fechar();
+		// No controle, Back tambem fecha (aqui, depois dos Update das telas por baixo)
+		if(GUI.Button(new Rect(30, 610, 200, 90), textos.GetTexto(TextosEnum.VOLTAR), "botao") || (GameInfo.UtilizandoGamepad() && Input.GetButtonDown("Back"))) Fechar();
 	}
 }

@@ -237,6 +237,8 @@ using System.Collections.Generic;
 	
     public override void Fechar()
     {
+		// Customizando, voltar so termina a customizacao, como o botao Voltar dessa tela
+		if(customizando){ TerminarCustomizacao(); return; }
 		// Closing also turns off the showroom camera; OnDisable then hides the texts.
 		cameraTransportes.enabled = false;
 		base.Fechar();

@@ -87,6 +87,12 @@ public class PlayerHUD : MonoBehaviour
 	}
 	
 	void Update () {
+		// Button Y: o que faz o botao da loja no HUD (morrendo, a contagem tambem recomeca)
+		if(GameInfo.UtilizandoGamepad() && Input.GetButtonDown ("Fire2") && !MenuLoja.LojaAberta()) {
+			guiMenuInGame.AbrirLoja();
+			if(playerStatus.Morrendo())
+				contandoTempo = 0;
+		}
 		// Tela de vida
 		if (playerStatus.Morrendo()) {	// Vivo = false
 			// The revive window counts only once the body has nearly stopped, below 1 unit per
@@ -105,9 +111,6 @@ public class PlayerHUD : MonoBehaviour
 						contandoTempo = 0;
 						SalvarJogador();
 					}
-					// Button B
-					if(Input.GetButtonDown ("Fire2"))
-						contandoTempo = 0;
 				}
 			}
 		}

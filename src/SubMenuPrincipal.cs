@@ -29,4 +29,11 @@ using UnityEngine;
 		menuPrincipal.FecharSubMenu();
 	}
 
+    // No controle, Back faz o que faz o botao Voltar (com a loja aberta, so ela fecha); depois dos
+    // Update, para que o menu principal nao leia o mesmo Back
+    public virtual void LateUpdate()
+    {
+		if(GameInfo.UtilizandoGamepad() && !MenuLoja.LojaAberta() && Input.GetButtonDown("Back")) Fechar();
+	}
+
 }

@@ -218,7 +218,10 @@ public class Servicos
 		Assert.True(MenuLoja.LojaAberta());
 		Clicar("esmeraldas_10");
 		Assert.Equal(1, Chamadas("ComprarProduto", "esmeraldas_10"));
-		Clicar(T(TextosEnum.VOLTAR));
+		Host.Press("Back");		// Back fecha a loja, e só ela
+		Host.Frames(2);
+		Assert.False(MenuLoja.LojaAberta());
+		Assert.True(Host.Drew(T(TextosEnum.ABRIR_MENU)));
 
 		// O menu pelo controle: abre, anda (e dá a volta) e aciona
 		Host.Press("Fire1");
@@ -237,6 +240,29 @@ public class Servicos
 		Host.Frames(3);
 		Assert.True(MenuPrincipal.GetInstance().TemSubMenuAberto());
 		Assert.NotNull(GameObject.Find("MenuPrincipal").GetComponent(typeof(GUIMenuCreditos)));
+
+		// Back fecha a tela, e a navegação segue do botão que a abriu
+		Host.Press("Back");
+		Host.Frames(2);
+		Assert.False(MenuPrincipal.GetInstance().TemSubMenuAberto());
+		Assert.True(Host.Drew(T(TextosEnum.FECHAR_MENU)));
+		Assert.Equal("btCreditos", GUIGamepad.GetBotaoAtivo());
+		// Na montaria, customizando o camelo blindado, Back só termina a customização
+		Transporte camelo = new Transporte { codigo = "T09" };
+		camelo.SetClasseControlador("CameloBlindadoController");
+		PlayerInfo.GetPlayerInfo().AddTransporteAdquirido("T09");
+		PlayerInfo.GetPlayerInfo().SetTransportePadrao(camelo);
+		for (int i = 0; i < 3; i++){ Host.Press("-Horizontal"); Host.Frames(2); }
+		Host.Press("Jump");
+		Host.Seconds(1);
+		Clicar(T(TextosEnum.CUSTOMIZAR));
+		Host.Press("Back");
+		Host.Frames(2);
+		Assert.True(Host.Drew(T(TextosEnum.CUSTOMIZAR)));
+		Host.Press("Back");
+		Host.Frames(2);
+		Assert.False(MenuPrincipal.GetInstance().TemSubMenuAberto());
+		Assert.Equal("btTransportes", GUIGamepad.GetBotaoAtivo());
 		Assert.Empty(Host.Errors);
 	}
 
@@ -389,6 +415,33 @@ public class Servicos
 	{
 		Mundo.Novo(RuntimePlatform.Android, TipoAndroid.OUYA);
 		Host.Seconds(1);
+		// Numa corrida, Y abre a loja; Back volta à pausa e dela à corrida
+		Host.Press("L Bumper");
+		Host.Press("R Bumper");
+		Host.Seconds(8);
+		Host.Press("Fire2");
+		Host.Frames(2);
+		Assert.True(MenuLoja.LojaAberta());
+		Host.Press("Back");
+		Host.Frames(2);
+		Assert.True(MenuInGame.Pausado() && !MenuLoja.LojaAberta());
+		Host.Press("Back");
+		Host.Frames(2);
+		Assert.False(MenuInGame.Pausado());
+		// Morrendo sem esmeraldas, Y também; e do fim de jogo Back vai ao título
+		for (int i = 0; i < 60 && !Mundo.Jogador().Morrendo(); i++) Host.Seconds(0.5f);
+		Host.Press("Fire2");
+		Host.Frames(2);
+		Assert.True(MenuLoja.LojaAberta());
+		Host.Press("Back");
+		Host.Frames(2);
+		Host.Press("Back");
+		Host.Seconds(4);
+		Assert.True(Host.Drew(T(TextosEnum.FIM_DE_JOGO)));
+		Host.Press("Back");
+		Host.Seconds(2);
+		Assert.True(Host.Drew(T(TextosEnum.ABRIR_MENU)));
+
 		Host.Press("Back");
 		Host.Frames(2);
 		Assert.Equal("sairBtNao", GUIGamepad.GetBotaoAtivo());
