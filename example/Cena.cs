@@ -45,6 +45,7 @@ public static class Cena
 
 		// Câmera do menu, que o GameManager leva para a corrida
 		GameObject camera = Raiz("Main Camera", 1.2f, 1.8f, -5);
+		camera.transform.rotation = Quaternion.Euler(5, 0, 0);		// O ângulo que o ZoomIn lhe dá
 		camera.AddComponent<Camera>().fieldOfView = 40;
 		CameraNoMenu cameraNoMenu = camera.AddComponent<CameraNoMenu>();
 
@@ -53,9 +54,10 @@ public static class Cena
 
 		// A casa da introdução: o chão onde o Mussoumano joga video game sentado na almofada
 		GameObject casa = Raiz("Casa do Mussoumano", 0, 0, 0);
-		Caixa(casa, new Vector3(0, -0.5f, 0), new Vector3(20, 1, 10), false);
+		Caixa(casa, new Vector3(-5, -0.5f, 5), new Vector3(30, 1, 30), false);		// Largo para trás e para o lado, onde a almofada cai
 		GameObject controle = Filho(casa.transform, "Controle de video game", 0.6f, 1, -1);
 		GameObject almofada = Filho(casa.transform, "Almofada", -0.3f, 0.3f, 0.8f);
+		Caixa(almofada, Vector3.zero, new Vector3(0.6f, 0.6f, 0.6f), false);		// No chão; a introdução a joga
 		GameObject luzDaTv = Filho(casa.transform, "Luz da TV", 0, 1, -2);
 		luzDaTv.AddComponent<LuzQuePisca>().luz = luzDaTv.AddComponent<Light>();
 
