@@ -19,7 +19,7 @@ public class GUITelaDePontos : TelaDePontos
 		return base.Start();
 	}
 	
-	// No controle, Back vai ao menu, como o botao Ir ao menu
+	// No controle, Back vai ao menu, como o botão Ir ao menu
 	public virtual void Update(){
 		if(mostrarInterface && GameInfo.UtilizandoGamepad() && Input.GetButtonDown("Back")) VoltarAoMenu();
 	}

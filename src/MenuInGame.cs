@@ -33,7 +33,7 @@ public class MenuInGame : MonoBehaviour
 		Time.timeScale = 1;
 	}
 	
-	// No controle, Back retoma, como o botao Retomar (com a loja aberta, Back fecha so ela)
+	// No controle, Back retoma, como o botão Retomar (com a loja aberta, Back fecha só ela)
 	public virtual void Update(){
 		if(pausado && GameInfo.UtilizandoGamepad() && !MenuLoja.LojaAberta() && Input.GetButtonDown("Back")) Retomar();
 	}

@@ -54,6 +54,15 @@ public static class Mundo
 		Assert.True(GameManager.GetGameManager().IniciouJogo());
 	}
 
+	/// <summary>O camelo blindado comprado e montado, como a vitrine dos transportes deixa.</summary>
+	public static void MontarCameloBlindado()
+	{
+		Transporte camelo = new Transporte { codigo = "T09" };
+		camelo.SetClasseControlador("CameloBlindadoController");
+		PlayerInfo.GetPlayerInfo().AddTransporteAdquirido("T09");
+		PlayerInfo.GetPlayerInfo().SetTransportePadrao(camelo);
+	}
+
 	public static PlayerStatus Jogador()
 	{
 		return (PlayerStatus)UnityEngine.Object.FindObjectOfType(typeof(PlayerStatus));

@@ -23,6 +23,12 @@ public class Servicos
 
 	static string Placar(PlacaresSociais p){ return SocialHelper.GetCodigoPlacar(p); }
 
+	// Aperta um botão ou tecla e espera dois frames
+	static void Apertar(string botao){
+		Host.Press(botao);
+		Host.Frames(2);
+	}
+
 	// Clica num controle desenhado e espera a tela seguinte
 	static void Clicar(string controle){
 		Assert.True(Host.ClickControl(controle));
@@ -213,13 +219,11 @@ public class Servicos
 		Assert.Contains(Host.Drawn, d => d.Style == "btU");
 
 		// A loja pelo botão e a compra pela OUYA
-		Host.Press("Fire2");
-		Host.Frames(2);
+		Apertar("Fire2");
 		Assert.True(MenuLoja.LojaAberta());
 		Clicar("esmeraldas_10");
 		Assert.Equal(1, Chamadas("ComprarProduto", "esmeraldas_10"));
-		Host.Press("Back");		// Back fecha a loja, e só ela
-		Host.Frames(2);
+		Apertar("Back");		// Back fecha a loja, e só ela
 		Assert.False(MenuLoja.LojaAberta());
 		Assert.True(Host.Drew(T(TextosEnum.ABRIR_MENU)));
 
@@ -228,13 +232,10 @@ public class Servicos
 		Host.Seconds(0.5f);
 		Assert.True(Host.Drew(T(TextosEnum.FECHAR_MENU)));
 		Assert.Equal("btStats", GUIGamepad.GetBotaoAtivo());
-		Host.Press("Horizontal");
-		Host.Frames(2);
+		Apertar("Horizontal");
 		Assert.Equal("btVisual", GUIGamepad.GetBotaoAtivo());
-		Host.Press("-Horizontal");
-		Host.Frames(2);
-		Host.Press("-Horizontal");
-		Host.Frames(2);
+		Apertar("-Horizontal");
+		Apertar("-Horizontal");
 		Assert.Equal("btCreditos", GUIGamepad.GetBotaoAtivo());
 		Host.Press("Jump");
 		Host.Frames(3);
@@ -242,25 +243,19 @@ public class Servicos
 		Assert.NotNull(GameObject.Find("MenuPrincipal").GetComponent(typeof(GUIMenuCreditos)));
 
 		// Back fecha a tela, e a navegação segue do botão que a abriu
-		Host.Press("Back");
-		Host.Frames(2);
+		Apertar("Back");
 		Assert.False(MenuPrincipal.GetInstance().TemSubMenuAberto());
 		Assert.True(Host.Drew(T(TextosEnum.FECHAR_MENU)));
 		Assert.Equal("btCreditos", GUIGamepad.GetBotaoAtivo());
 		// Na montaria, customizando o camelo blindado, Back só termina a customização
-		Transporte camelo = new Transporte { codigo = "T09" };
-		camelo.SetClasseControlador("CameloBlindadoController");
-		PlayerInfo.GetPlayerInfo().AddTransporteAdquirido("T09");
-		PlayerInfo.GetPlayerInfo().SetTransportePadrao(camelo);
-		for (int i = 0; i < 3; i++){ Host.Press("-Horizontal"); Host.Frames(2); }
+		Mundo.MontarCameloBlindado();
+		for (int i = 0; i < 3; i++) Apertar("-Horizontal");
 		Host.Press("Jump");
 		Host.Seconds(1);
 		Clicar(T(TextosEnum.CUSTOMIZAR));
-		Host.Press("Back");
-		Host.Frames(2);
+		Apertar("Back");
 		Assert.True(Host.Drew(T(TextosEnum.CUSTOMIZAR)));
-		Host.Press("Back");
-		Host.Frames(2);
+		Apertar("Back");
 		Assert.False(MenuPrincipal.GetInstance().TemSubMenuAberto());
 		Assert.Equal("btTransportes", GUIGamepad.GetBotaoAtivo());
 		Assert.Empty(Host.Errors);
@@ -304,8 +299,7 @@ public class Servicos
 		Host.Press("Space");
 		Host.Frames(3);
 		float subindo = rb.velocity.y;
-		Host.Press("Space");
-		Host.Frames(2);
+		Apertar("Space");
 		Assert.True(rb.velocity.y < subindo);
 		// Cai na plataforma, que cai 1 s depois de pisada
 		Host.Seconds(4.2f);
@@ -325,8 +319,7 @@ public class Servicos
 		Host.Press("Space");
 		Host.Seconds(1.5f);
 		float vy = rb.velocity.y;
-		Host.Press("Space");
-		Host.Frames(2);
+		Apertar("Space");
 		Assert.True(rb.velocity.y > vy + 10);
 		Assert.Empty(Host.Errors);
 	}
@@ -419,22 +412,17 @@ public class Servicos
 		Host.Press("L Bumper");
 		Host.Press("R Bumper");
 		Host.Seconds(8);
-		Host.Press("Fire2");
-		Host.Frames(2);
+		Apertar("Fire2");
 		Assert.True(MenuLoja.LojaAberta());
-		Host.Press("Back");
-		Host.Frames(2);
+		Apertar("Back");
 		Assert.True(MenuInGame.Pausado() && !MenuLoja.LojaAberta());
-		Host.Press("Back");
-		Host.Frames(2);
+		Apertar("Back");
 		Assert.False(MenuInGame.Pausado());
 		// Morrendo sem esmeraldas, Y também; e do fim de jogo Back vai ao título
 		for (int i = 0; i < 60 && !Mundo.Jogador().Morrendo(); i++) Host.Seconds(0.5f);
-		Host.Press("Fire2");
-		Host.Frames(2);
+		Apertar("Fire2");
 		Assert.True(MenuLoja.LojaAberta());
-		Host.Press("Back");
-		Host.Frames(2);
+		Apertar("Back");
 		Host.Press("Back");
 		Host.Seconds(4);
 		Assert.True(Host.Drew(T(TextosEnum.FIM_DE_JOGO)));
@@ -442,17 +430,13 @@ public class Servicos
 		Host.Seconds(2);
 		Assert.True(Host.Drew(T(TextosEnum.ABRIR_MENU)));
 
-		Host.Press("Back");
-		Host.Frames(2);
+		Apertar("Back");
 		Assert.Equal("sairBtNao", GUIGamepad.GetBotaoAtivo());
 		Assert.True(Host.Drew(T(TextosEnum.SELECIONAR)) && Host.Drew(T(TextosEnum.CANCELAR)));
-		Host.Press("Back");		// Back de novo fecha o aviso
-		Host.Frames(2);
+		Apertar("Back");		// Back de novo fecha o aviso
 		Assert.False(Host.Drew(T(TextosEnum.SIM)));
-		Host.Press("Back");
-		Host.Frames(2);
-		Host.Press("Horizontal");
-		Host.Frames(2);
+		Apertar("Back");
+		Apertar("Horizontal");
 		Assert.Equal("sairBtSim", GUIGamepad.GetBotaoAtivo());
 		Host.Press("Jump");
 		Host.Frames(5);

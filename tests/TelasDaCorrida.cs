@@ -133,10 +133,7 @@ public class TelasDaCorrida
 	public void AvancarEVoltarPassamPelasTelasQueTemOQueMostrar()
 	{
 		Mundo.Novo();
-		Transporte camelo = new Transporte { codigo = "T09" };
-		camelo.SetClasseControlador("CameloBlindadoController");
-		Info().AddTransporteAdquirido("T09");
-		Info().SetTransportePadrao(camelo);
+		Mundo.MontarCameloBlindado();
 		CameloBlindado cb = CameloBlindado.GetCameloBlindado();
 		cb.AddExperiencia(2390);		// Quase no nível 2
 		Info().SetPontosTotais(9990);
