@@ -3,7 +3,8 @@ using UnityEngine;
 /// <summary>
 /// A fase de teste de plataforma montada em código: o Mussoumano que anda (Horizontal), pula e
 /// pula de novo (Space), bate (LeftControl) e carrega a caixa (E); a plataforma que cai depois de
-/// pisada e o portão que sobe quando alguém passa pelo sensor.
+/// pisada, o portão que sobe quando alguém passa pelo sensor e a parede no fim do chão, que não se
+/// carrega.
 /// </summary>
 public static class CenaPlataformas
 {
@@ -54,6 +55,9 @@ public static class CenaPlataformas
 		sensor.GetComponent<BoxCollider>().isTrigger = true;
 		sensor.layer = 2;		// Ignore Raycast: o sensor não barra o caminho do Mussoumano
 		sensor.AddComponent<PortaoTeste>().portao = portao.transform;
+
+		// A parede sem rigidbody no fim do chão
+		Objeto("Parede", 42, 2, 0, new Vector3(1, 4, 10));
 	}
 
 	static GameObject Objeto(string nome, float x, float y, float z, Vector3 tamanho){

@@ -313,10 +313,10 @@ public class CustomizarMussoumano : SubMenuPrincipal
 			}
 			_indice++;
 		}
-		// When the code is not found, this falls back to index 0 and previews the part type
-		// currently selected, not necessarily the type of the array searched.
+		// When the code is not found, this falls back to index 0 and previews the first part of the
+		// array searched, of that array's type.
 		indiceParte = 0;
-		TrocarParte(tipoDeParte);
+		TrocarParte(_partes[0].tipo);
 			
 	}
 }

@@ -390,7 +390,8 @@ public class GUIMenuPrincipal : MenuPrincipal
 			if (Input.GetButtonDown("Jump")) StartCoroutine(AcionarBotao(GUIGamepad.GetBotaoAtivo()));
 			
 			if (!menuVisivel &&
-			    (Input.GetButtonDown("L Bumper") && Input.GetButtonDown("R Bumper"))) IniciarJogo();
+			    (Input.GetButtonDown("L Bumper") && Input.GetButton("R Bumper") ||
+			     Input.GetButton("L Bumper") && Input.GetButtonDown("R Bumper"))) IniciarJogo();
 			
 			if (Input.GetButtonDown("Fire1") && !menuVisivel) StartCoroutine(MostrarMenu());
 			

@@ -77,6 +77,7 @@ public class Latifa : MonoBehaviour
         
         latifaMesh.material.mainTextureOffset = textureOffset[Random.Range(0,4)];
         audio.pitch = Random.Range(1.05f, 1.12f);
+        audio.volume = 1; // FicouParaTras baixa o volume
         
         // The player is looked up again on each enable because Update reads it every frame.
         mussoumano = PlayerInfo.GetPlayerInfo().GetPlayerStatus().gameObject.transform;

@@ -216,9 +216,9 @@ using System.Collections.Generic;
 					transporte.prefab = "Transportes/" + reader.GetAttribute("prefab");
 					transporte.SetClasseControlador(reader.GetAttribute("controlador"));
 					transporte.yLoja = int.Parse(reader.GetAttribute("yloja"));
-					// float.Parse uses the current culture, so the decimal separator in yPosLoja
-					// depends on the device locale.
-					transporte.yPosLoja = float.Parse(reader.GetAttribute("yPosLoja"));
+					// The XML is read in the invariant culture, so yPosLoja takes a dot as its
+					// decimal separator whatever the device locale.
+					transporte.yPosLoja = float.Parse(reader.GetAttribute("yPosLoja"), System.Globalization.CultureInfo.InvariantCulture);
 					transporte.labelAnalytics = reader.GetAttribute("labelAnalytics");
 					array.Add(transporte); 
 				}

@@ -175,13 +175,14 @@ public class MussoumanoPlatformController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Grabs whatever lies within 0.7 units ahead. Its collider is disabled and it is made
-	/// kinematic and parented, so it moves with the hero. It is then lifted 0.3 units.
+	/// Grabs what lies within 0.7 units ahead and has a rigidbody; a wall stays. Its collider is
+	/// disabled and it is made kinematic and parented, so it moves with the hero. It is then lifted
+	/// 0.3 units.
 	/// </summary>
 	public virtual void Carregar()
 	{
 		RaycastHit raycastHit = default(RaycastHit);
-		if (Physics.Raycast(transform.position, transform.TransformDirection(Vector3.forward), out raycastHit, 0.699999988079071f))
+		if (Physics.Raycast(transform.position, transform.TransformDirection(Vector3.forward), out raycastHit, 0.699999988079071f) && (bool)raycastHit.collider.gameObject.rigidbody)
 		{
 			objetoCarregado = raycastHit.collider.gameObject.transform;
 			objetoCarregado.collider.enabled = false;

@@ -169,7 +169,7 @@ public class NaveMamilosController : PlayerController {
 	public override void Morrer (){
 		if (explosao) {
 			explosao.transform.parent = null;
-			AudioSource.PlayClipAtPoint(explosao.audio.clip, Vector3.zero, 0.75f);
+			AudioSource.PlayClipAtPoint(explosao.audio.clip, explosao.transform.position, 0.75f);
 			explosao.particleEmitter.Emit();
 		}
 	}

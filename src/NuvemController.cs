@@ -52,7 +52,7 @@ public class NuvemController : PlayerController {
 	public override void Morrer (){
 		if (brilho) {
 			brilho.transform.parent = null;
-			AudioSource.PlayClipAtPoint(brilho.audio.clip, Vector3.zero, 1);
+			AudioSource.PlayClipAtPoint(brilho.audio.clip, brilho.transform.position, 1);
 			brilho.particleEmitter.Emit();
 		}
 	}

@@ -57,18 +57,18 @@ public class Obstaculo : MonoBehaviour {
 					o.enabled=true;									//Ativa o collider
 					o.isTrigger=false;								//Desativa o caracter de trigger do collider, assim o colldier deixa de ser um trigger (somente se torna um trigger quando o objeto colide)
 				}
-				// Samples the clip at time 0 with full weight, then disables it, so the pose
-				// returns to the first frame without the clip playing.
-				if(animation){										//Se o objeto tem animacao reseta esta animacao	
-					animation[nomeDaAnimacao].enabled=true;
-					animation[nomeDaAnimacao].time=0;				
-					animation[nomeDaAnimacao].weight=1;
-					animation.Sample();
-					animation[nomeDaAnimacao].enabled=false;			//Desativa a animacao de lixo que fica enviada pela Unity. 
-				}
 			}else{
 				gameObject.collider.enabled=true;					//Habilita o colldier
 				gameObject.collider.isTrigger=false;				//Desativa o carater de trigger do collider
+			}
+			// Samples the clip at time 0 with full weight, then disables it, so the pose
+			// returns to the first frame without the clip playing.
+			if(animation){										//Se o objeto tem animacao reseta esta animacao	
+				animation[nomeDaAnimacao].enabled=true;
+				animation[nomeDaAnimacao].time=0;				
+				animation[nomeDaAnimacao].weight=1;
+				animation.Sample();
+				animation[nomeDaAnimacao].enabled=false;			//Desativa a animacao de lixo que fica enviada pela Unity. 
 			}
 			// Clears the shared record only when it points at this object or its parent, so
 			// reusing another obstacle leaves it alone.

@@ -30,6 +30,7 @@ public class PresenteDeNatalHelper : MonoBehaviour
 
 	public virtual void MostrarMoedas(int m)
 	{
+		quadEsmeraldas.SetActive(false);
 		quadMoedas.SetActive(true);
 		texto3d.color = Color.yellow;
 		// The "0,0" format adds group separators that follow the current culture. For example,
@@ -39,23 +40,26 @@ public class PresenteDeNatalHelper : MonoBehaviour
 		sombraTexto3d.text = texto3d.text;
 		texto3d.gameObject.SetActive(true);
 		particulas.Emit();
+		StopAllCoroutines();
 		StartCoroutine(Desativar());
 	}
 
 	public virtual void MostrarEsmeraldas(int e)
 	{
+		quadMoedas.SetActive(false);
 		quadEsmeraldas.SetActive(true);
 		texto3d.color = Color.green;
 		texto3d.text = RuntimeServices.op_Addition("+", e);
 		sombraTexto3d.text = texto3d.text;
 		texto3d.gameObject.SetActive(true);
 		particulas.Emit();
+		StopAllCoroutines();
 		StartCoroutine(Desativar());
 	}
 
 	/// <summary>
-	/// Every call starts its own one-second timer. The earliest timer still running hides whatever
-	/// prize is showing at that moment.
+	/// Each prize shown stops the timer of the one before, so the newest prize stays its whole
+	/// second.
 	/// </summary>
 	public virtual IEnumerator Desativar()
 	{

@@ -193,7 +193,7 @@ public class SistemaConquistas : MonoBehaviour
 		int i = default(int);
 		for (i = 0; i < conquistas.Length; i++)
 		{
-			if (idSerializado.Contains(conquistas[i].GetCodigoSocial()))
+			if (idSerializado.Contains(conquistas[i].GetCodigoSocial()) && !conquistas[i].conquistada)
 			{
 				conquistas[i].conquistada = true;
 				playerInfo.conquistas = RuntimeServices.op_Addition(playerInfo.conquistas , conquistas[i].codigo);

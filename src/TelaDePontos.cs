@@ -145,6 +145,8 @@ public class TelaDePontos : MonoBehaviour
 			else
 				return;
 		}
+		else
+			return;
 
 		Utilidades.SomDeClique();
 

@@ -190,6 +190,7 @@ public class Menus
 	public void Visual(){
 		Titulo();
 		Info().AddMoedas(600);
+		Info().SetVisualAtivo("R999", TipoDeParteMussoumano.ROUPA);		// Uma roupa salva que não há: a prévia é a primeira roupa
 		Abrir("Looks");
 		Assert.True(Host.Drew("Turbante") && Host.Drew("Wearing"));
 		Tocar("<");									// Dá a volta: do primeiro para o último

@@ -314,6 +314,13 @@ public class Servicos
 		while (m.position.x < 36) Host.Frame();
 		Assert.Equal(4, portao.position.y);
 
+		// A parede no fim do chão barra o caminho e não se carrega
+		Host.Seconds(1.5f);
+		Assert.InRange(m.position.x, 40.5f, 41.2f);
+		Apertar("E");
+		Transform parede = GameObject.Find("Parede").transform;
+		Assert.True(parede.parent == null && parede.collider.enabled);
+
 		// Pulo duplo: no ar, já descendo do impulso, pula de novo
 		Host.Release("Horizontal");
 		Host.Press("Space");
@@ -408,10 +415,13 @@ public class Servicos
 	{
 		Mundo.Novo(RuntimePlatform.Android, TipoAndroid.OUYA);
 		Host.Seconds(1);
-		// Numa corrida, Y abre a loja; Back volta à pausa e dela à corrida
-		Host.Press("L Bumper");
+		// Os dois bumpers, um segurado e o outro apertado depois, começam a corrida
+		Host.Hold("L Bumper");
+		Host.Frame();
 		Host.Press("R Bumper");
 		Host.Seconds(8);
+		Host.Release("L Bumper");
+		// Numa corrida, Y abre a loja; Back volta à pausa e dela à corrida
 		Apertar("Fire2");
 		Assert.True(MenuLoja.LojaAberta());
 		Apertar("Back");
