@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// A corrida (issue 3): a partida anda, o pulo, os itens e o ímã, os transportes, a morte e o
+/// A corrida: a partida anda, o pulo, os itens e o ímã, os transportes, a morte e o
 /// reviver, e o progresso guardado. Para pôr o jogador numa situação, os testes põem itens e
 /// obstáculos dos pools do GameManager à frente dele, como o GameManager faz.
 /// </summary>

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// As telas do menu principal (issue 6): cada uma aberta da tela de título pelos toques no que ela
+/// As telas do menu principal: cada uma aberta da tela de título pelos toques no que ela
 /// desenha, fazendo o seu trabalho e fechando com Voltar.
 /// </summary>
 public class Menus

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>As telas da corrida: pausa, loja da corrida e tela de pontos (issue 7).</summary>
+/// <summary>As telas da corrida: pausa, loja da corrida e tela de pontos.</summary>
 public class TelasDaCorrida
 {
 	static void Clicar(string t){ Assert.True(Host.ClickControl(t)); Host.Frames(2); }
