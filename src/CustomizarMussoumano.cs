@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using Boo.Lang;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 /// <summary>
 /// Customiza mussoumano.

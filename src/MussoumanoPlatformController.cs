@@ -1,7 +1,4 @@
 using System;
-using System.Collections.Generic;
-using UnityScript.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -14,7 +13,7 @@ public class OUYAHelper : MonoBehaviour
 	/// </summary>
 	public static AndroidJavaClass GetClasseAndroid()
 	{
-		if (RuntimeServices.EqualityOperator(classeAndroid, null))
+		if (classeAndroid == null)
 		{
 			classeAndroid = new AndroidJavaClass("com.SolsaRex.UnityOuyaPlugin.UnityNativeActivityOverride");
 		}

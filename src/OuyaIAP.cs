@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -12,7 +11,7 @@ public class OuyaIAP : MonoBehaviour
 
 	private static AndroidJavaClass GetClasseAndroid()
 	{
-		if (RuntimeServices.EqualityOperator(classeAndroid, null))
+		if (classeAndroid == null)
 		{
 			classeAndroid = new AndroidJavaClass("com.SolsaRex.UnityOuyaPlugin.UnityNativeActivityOverride");
 		}

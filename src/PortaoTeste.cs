@@ -1,6 +1,4 @@
 using System;
-using UnityScript.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>

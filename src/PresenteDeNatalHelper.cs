@@ -1,7 +1,5 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -35,7 +33,7 @@ public class PresenteDeNatalHelper : MonoBehaviour
 		texto3d.color = Color.yellow;
 		// The "0,0" format adds group separators that follow the current culture. For example,
 		// 10000 shows as "+10,000".
-		texto3d.text = RuntimeServices.op_Addition("+" , m.ToString("0,0"));
+		texto3d.text = "+" + m.ToString("0,0");
 		// The shadow copies the main text so both always show the same value.
 		sombraTexto3d.text = texto3d.text;
 		texto3d.gameObject.SetActive(true);
@@ -49,7 +47,7 @@ public class PresenteDeNatalHelper : MonoBehaviour
 		quadMoedas.SetActive(false);
 		quadEsmeraldas.SetActive(true);
 		texto3d.color = Color.green;
-		texto3d.text = RuntimeServices.op_Addition("+", e);
+		texto3d.text = "+" + e;
 		sombraTexto3d.text = texto3d.text;
 		texto3d.gameObject.SetActive(true);
 		particulas.Emit();

@@ -3,7 +3,6 @@ using System.IO;
 using System.Xml;
 using UnityEngine;
 using UnityScript.Lang;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class SistemaConquistas : MonoBehaviour
@@ -76,7 +75,7 @@ public class SistemaConquistas : MonoBehaviour
 					conq.escondida = bool.Parse(dados.GetAttribute("escondida"));
 					// The icon path is GUI/Conquistas/ followed by the code. When no such texture
 					// exists, Resources.Load gives null.
-					conq.img = (Texture2D)Resources.Load(RuntimeServices.op_Addition("GUI/Conquistas/" , dados.GetAttribute("codigo")), typeof(Texture2D));
+					conq.img = (Texture2D)Resources.Load("GUI/Conquistas/" + dados.GetAttribute("codigo"), typeof(Texture2D));
 					conq.conquistada = VerificaSeConquistada(conq.codigo);
 					conq.SetCodigoSocial(dados.GetAttribute("gps_id"));
 					conquistasArray.Push(conq);
@@ -196,7 +195,7 @@ public class SistemaConquistas : MonoBehaviour
 			if (idSerializado.Contains(conquistas[i].GetCodigoSocial()) && !conquistas[i].conquistada)
 			{
 				conquistas[i].conquistada = true;
-				playerInfo.conquistas = RuntimeServices.op_Addition(playerInfo.conquistas , conquistas[i].codigo);
+				playerInfo.conquistas += conquistas[i].codigo;
 			}
 		}
 		// The save happens once, after every matching code has been appended.
@@ -205,7 +204,7 @@ public class SistemaConquistas : MonoBehaviour
 
 	public virtual void SalvaConquista(int indice)
 	{
-		playerInfo.conquistas = RuntimeServices.op_Addition(playerInfo.conquistas , conquistas[indice].codigo);
+		playerInfo.conquistas += conquistas[indice].codigo;
 		conquistas[indice].conquistada = true;
 		// The local record is always updated. The online unlock happens with the social option on
 		// in a Google Play build, and on iPhone through Game Center when signed in.
@@ -244,7 +243,7 @@ public class SistemaConquistas : MonoBehaviour
 					{
 						if (!VerificaSeConquistada(codigoInterno))
 						{
-							PlayerInfo.GetPlayerInfo().conquistas = RuntimeServices.op_Addition(PlayerInfo.GetPlayerInfo().conquistas , codigoInterno);
+							PlayerInfo.GetPlayerInfo().conquistas += codigoInterno;
 						}
 					}
 					else if (VerificaSeConquistada(codigoInterno) && !conquistasString.Contains(codigoSocial) && GameInfo.GetTipoAndroid() == TipoAndroid.GOOGLE_PLAY)
