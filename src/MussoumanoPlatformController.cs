@@ -24,26 +24,25 @@ public class MussoumanoPlatformController : MonoBehaviour
 
 	public MussoumanoPlatformController()
 	{
-		velocidade = (float)5;
+		velocidade = 5;
 	}
 
 	public virtual void Start()
 	{
 		// Slows the run clip to about 0.3 of its speed and doubles the flip clip's speed.
-		animation["correndo"].speed = 0.300000011920929f;
-		animation["pulando_mortal"].speed = (float)2;
+		animation["correndo"].speed = 0.3f;
+		animation["pulando_mortal"].speed = 2;
 	}
 
 	public virtual void FixedUpdate()
 	{
-		MussoumanoPlatformController mussoumanoPlatformController = this;
-		float num = mussoumanoPlatformController.GetInputs().x;
-		if (num != (float)0)
+		float direcao = GetInputs().x;
+		if (direcao != 0)
 		{
 			// Facing is set before the wall check, so the hero still turns toward a blocked side.
-			if (!(num > (float)0))
+			if (!(direcao > 0))
 			{
-				if (num < (float)0)
+				if (direcao < 0)
 				{
 					Quaternion rotation = transform.rotation;
 					Vector3 eulerAngles = rotation.eulerAngles;
@@ -62,28 +61,27 @@ public class MussoumanoPlatformController : MonoBehaviour
 			}
 			// Zeroes horizontal speed when a wall lies within 0.7 units, so the hero does not
 			// press into it.
-			if (!PodeAndarNaDirecao(num))
+			if (!PodeAndarNaDirecao(direcao))
 			{
-				num = (float)0;
+				direcao = 0;
 			}
 		}
-		float num2 = num * velocidade;
 		Vector3 velocity = rigidbody.velocity;
 		// Only x is overwritten, so gravity and jump impulses on y are kept.
-		velocity.x = num2;
+		velocity.x = direcao * velocidade;
 		rigidbody.velocity = velocity;
 	}
 
 	private Vector2 GetInputs()
 	{
-		return new Vector2((float)Input.GetAxis("Horizontal"), (float)Input.GetAxis("Vertical"));
+		return new Vector2(Input.GetAxis("Horizontal"), Input.GetAxis("Vertical"));
 	}
 
 	public virtual void Update()
 	{
 		if (NoChao())
 		{
-			if (rigidbody.velocity.magnitude > 0.100000001490116f)
+			if (rigidbody.velocity.magnitude > 0.1f)
 			{
 				if (!animation.IsPlaying("correndo"))
 				{
@@ -151,15 +149,15 @@ public class MussoumanoPlatformController : MonoBehaviour
 		}
 		atacando = true;
 		animation.Play("na_nuvem");
-		Collider[] hitColliders = Physics.OverlapSphere(maoDoMussoumano.position, 0.600000023841858f, layerMask);
+		Collider[] hitColliders = Physics.OverlapSphere(maoDoMussoumano.position, 0.6f, layerMask);
 		if (hitColliders.Length > 0)
 		{
 			// Only the first overlapping collider is pushed, with 700 units of force along the
 			// facing direction.
-			if ((bool)hitColliders[0].gameObject.rigidbody)
+			if (hitColliders[0].gameObject.rigidbody)
 			{
 				Debug.Log("bateu");
-				hitColliders[0].gameObject.rigidbody.AddForce(transform.TransformDirection(Vector3.forward) * (float)700);
+				hitColliders[0].gameObject.rigidbody.AddForce(transform.TransformDirection(Vector3.forward) * 700);
 			}
 		}
 		else
@@ -179,16 +177,15 @@ public class MussoumanoPlatformController : MonoBehaviour
 	public virtual void Carregar()
 	{
 		RaycastHit raycastHit = default(RaycastHit);
-		if (Physics.Raycast(transform.position, transform.TransformDirection(Vector3.forward), out raycastHit, 0.699999988079071f) && (bool)raycastHit.collider.gameObject.rigidbody)
+		if (Physics.Raycast(transform.position, transform.TransformDirection(Vector3.forward), out raycastHit, 0.7f) && raycastHit.collider.gameObject.rigidbody)
 		{
 			objetoCarregado = raycastHit.collider.gameObject.transform;
 			objetoCarregado.collider.enabled = false;
 			objetoCarregado.gameObject.rigidbody.useGravity = false;
 			objetoCarregado.gameObject.rigidbody.isKinematic = true;
 			objetoCarregado.parent = transform;
-			float num = objetoCarregado.position.y + 0.300000011920929f;
 			Vector3 position = objetoCarregado.position;
-			position.y = num;
+			position.y += 0.3f;
 			objetoCarregado.position = position;
 		}
 	}
@@ -199,7 +196,7 @@ public class MussoumanoPlatformController : MonoBehaviour
 	/// </summary>
 	public virtual void Soltar()
 	{
-		if ((bool)objetoCarregado)
+		if (objetoCarregado)
 		{
 			objetoCarregado.collider.enabled = true;
 			objetoCarregado.gameObject.rigidbody.useGravity = true;
@@ -211,7 +208,7 @@ public class MussoumanoPlatformController : MonoBehaviour
 
 	public virtual void Pular()
 	{
-		rigidbody.AddForce(Vector3.up * (float)1000);
+		rigidbody.AddForce(Vector3.up * 1000);
 		animation.CrossFade("pulando");
 		segundoPulo = true;
 	}
@@ -222,7 +219,7 @@ public class MussoumanoPlatformController : MonoBehaviour
 		// until the next ground jump.
 		if (!(rigidbody.velocity.y >= 7))
 		{
-			rigidbody.AddForce(Vector3.up * (float)800);
+			rigidbody.AddForce(Vector3.up * 800);
 			animation.Play("pulando_mortal");
 			segundoPulo = false;
 		}
@@ -238,20 +235,20 @@ public class MussoumanoPlatformController : MonoBehaviour
 
 	public virtual bool PodeAndarNaDirecao(float x)
 	{
-		Vector3 vector = Vector3.zero;
+		Vector3 direcao = Vector3.zero;
 		if (!(x <= 0))
 		{
-			vector = Vector3.right;
+			direcao = Vector3.right;
 		}
 		else
 		{
 			if (!(x >= 0))
 			{
-				vector = Vector3.left;
+				direcao = Vector3.left;
 			}
 		}
 		RaycastHit raycastHit = default(RaycastHit);
-		return !Physics.Raycast(transform.position, vector, out raycastHit, 0.699999988079071f);
+		return !Physics.Raycast(transform.position, direcao, out raycastHit, 0.7f);
 	}
 
 	public virtual void Main()

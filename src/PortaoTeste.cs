@@ -16,17 +16,15 @@ public class PortaoTeste : MonoBehaviour
 	public virtual void OnTriggerEnter(Collider c)
 	{
 		// Entering sets the gate to y 7 and leaving sets it to y 4.
-		int num = 7;
 		Vector3 position = portao.position;
-		position.y = num;
+		position.y = 7;
 		portao.position = position;
 	}
 
 	public virtual void OnTriggerExit(Collider c)
 	{
-		int num = 4;
 		Vector3 position = portao.position;
-		position.y = num;
+		position.y = 4;
 		portao.position = position;
 	}
 

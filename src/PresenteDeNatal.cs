@@ -51,11 +51,11 @@ public class PresenteDeNatal : ItemColetavel
 			{
 				yield break;
 			}
-			if (!(bool)playerStatus)
+			if (!playerStatus)
 			{
 				playerStatus = (PlayerStatus)c.gameObject.GetComponent(typeof(PlayerStatus));
 			}
-			if (!(bool)playerStatus)
+			if (!playerStatus)
 			{
 				yield break;
 			}
@@ -66,26 +66,26 @@ public class PresenteDeNatal : ItemColetavel
 			// This is set before any yield, so another trigger during the sound wait returns
 			// early.
 			coletado = true;
-			if ((bool)gameObject.audio)
+			if (gameObject.audio)
 			{
 				gameObject.audio.Play();
 			}
-			if ((bool)filho)
+			if (filho)
 			{
 				filho.SetActive(false);
 			}
-			if ((bool)brilho)
+			if (brilho)
 			{
 				brilho.SetActive(false);
 			}
-			if ((bool)gameObject.particleEmitter)
+			if (gameObject.particleEmitter)
 			{
 				gameObject.particleEmitter.Emit();
 			}
 			if (tipoDoItem == TipoItem.INDEFINIDO)
 			{
 				SorteiaPremio();
-				if ((bool)gameObject.audio)
+				if (gameObject.audio)
 				{
 					// Waits for the pickup sound to finish before deactivating, because disabling
 					// the object would cut it off.
@@ -114,7 +114,7 @@ public class PresenteDeNatal : ItemColetavel
 
 	private void SorteiaMoedas()
 	{
-		int moedas = default(int);
+		int moedas;
 		// The range is 0–1000, which is 1001 outcomes. 100 coins has 700 of them, 500 coins 150,
 		// 1000 coins 80, 2500 coins 50, and 10000 coins 21.
 		int chance = UnityEngine.Random.Range(0, 1001);
@@ -141,7 +141,7 @@ public class PresenteDeNatal : ItemColetavel
 		playerInfo.AddMoedas(moedas);
 		playerInfo.GetPlayerStatus().CarregarDados();
 		playerInfo.Salvar(false);
-		if ((bool)helper)
+		if (helper)
 		{
 			helper.MostrarMoedas(moedas);
 		}
@@ -149,7 +149,7 @@ public class PresenteDeNatal : ItemColetavel
 
 	private void SorteiaEsmeraldas()
 	{
-		int esmeraldas = default(int);
+		int esmeraldas;
 		int chance = UnityEngine.Random.Range(0, 1001);
 		// Only a roll of 1000 gives 25 gems. 981–999 gives 12, 931–980 gives 5, and 831–930 gives
 		// 2. The other 831 outcomes fall back to a coin prize.
@@ -177,7 +177,7 @@ public class PresenteDeNatal : ItemColetavel
 		playerInfo.AddEsmeraldas(esmeraldas);
 		playerInfo.GetPlayerStatus().CarregarDados();
 		playerInfo.Salvar(false);
-		if ((bool)helper)
+		if (helper)
 		{
 			helper.MostrarEsmeraldas(esmeraldas);
 		}

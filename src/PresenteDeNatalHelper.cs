@@ -20,7 +20,7 @@ public class PresenteDeNatalHelper : MonoBehaviour
 	public virtual void Update()
 	{
 		// The label follows 1 unit above the player only while the text is shown.
-		if (texto3d.gameObject.activeInHierarchy && (bool)jogador)
+		if (texto3d.gameObject.activeInHierarchy && jogador)
 		{
 			gameObject.transform.position = jogador.transform.position + new Vector3(0, 1, 0);
 		}

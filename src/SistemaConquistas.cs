@@ -21,7 +21,7 @@ public class SistemaConquistas : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		if ((UnityEngine.Object)xmlConquistas == (UnityEngine.Object)null)
+		if (xmlConquistas == null)
 		{
 			xmlConquistas = Resources.Load("XML/conquistas") as TextAsset;
 		}
@@ -55,7 +55,7 @@ public class SistemaConquistas : MonoBehaviour
 		{
 			print("ja consumiu");
 		}
-		else if ((UnityEngine.Object)xmlConquistas != (UnityEngine.Object)null)
+		else if (xmlConquistas != null)
 		{
 			XmlTextReader dados = new XmlTextReader(new StringReader(xmlConquistas.text));
 			// With no resolver, external DTDs and entities in the XML are never fetched.
@@ -93,8 +93,7 @@ public class SistemaConquistas : MonoBehaviour
 	{
 		// Codes are stored back to back with no separator. A code counts as unlocked if it appears
 		// anywhere in that string, including inside a longer code.
-		bool achou = PlayerInfo.GetPlayerInfo().conquistas != string.Empty && PlayerInfo.GetPlayerInfo().conquistas.Contains(codigo) ? true : false;
-		return achou;
+		return PlayerInfo.GetPlayerInfo().conquistas != string.Empty && PlayerInfo.GetPlayerInfo().conquistas.Contains(codigo);
 	}
 
 	public virtual Conquista[] GetConquistas()
@@ -109,11 +108,9 @@ public class SistemaConquistas : MonoBehaviour
 	/// </summary>
 	public virtual Conquista[] ChecarSeConquistou()
 	{
-		UnityScript.Lang.Array listaCons = null;
-		listaCons = new UnityScript.Lang.Array();
+		UnityScript.Lang.Array listaCons = new UnityScript.Lang.Array();
 		ConsomeConquistas();
-		int i = default(int);
-		for (i = 0; i < conquistas.Length; i++)
+		for (int i = 0; i < conquistas.Length; i++)
 		{
 			if (!conquistas[i].conquistada)
 			{
@@ -175,9 +172,7 @@ public class SistemaConquistas : MonoBehaviour
 		Conquista[] conquistasConseguidas;
 		if (listaCons.length > 0)
 		{
-			Conquista[] lista = null;
-			lista = (Conquista[])listaCons.ToBuiltin(typeof(Conquista));
-			conquistasConseguidas = lista;
+			conquistasConseguidas = (Conquista[])listaCons.ToBuiltin(typeof(Conquista));
 		}
 		else
 		{
@@ -189,8 +184,7 @@ public class SistemaConquistas : MonoBehaviour
 	public virtual void DesbloquearConquistas(string idSerializado)
 	{
 		ConsomeConquistas();
-		int i = default(int);
-		for (i = 0; i < conquistas.Length; i++)
+		for (int i = 0; i < conquistas.Length; i++)
 		{
 			if (idSerializado.Contains(conquistas[i].GetCodigoSocial()) && !conquistas[i].conquistada)
 			{
@@ -224,11 +218,11 @@ public class SistemaConquistas : MonoBehaviour
 	/// </summary>
 	public static void SincronizarConquistas(string conquistasString)
 	{
-		if ((UnityEngine.Object)xmlConquistas == (UnityEngine.Object)null)
+		if (xmlConquistas == null)
 		{
 			xmlConquistas = Resources.Load("XML/conquistas") as TextAsset;
 		}
-		if ((UnityEngine.Object)xmlConquistas != (UnityEngine.Object)null)
+		if (xmlConquistas != null)
 		{
 			XmlTextReader dados = new XmlTextReader(new StringReader(xmlConquistas.text));
 			dados.XmlResolver = null;
@@ -236,8 +230,7 @@ public class SistemaConquistas : MonoBehaviour
 			{
 				if (dados.Name == "Conquista")
 				{
-					string codigoSocial = null;
-					codigoSocial = dados.GetAttribute("gps_id");
+					string codigoSocial = dados.GetAttribute("gps_id");
 					string codigoInterno = dados.GetAttribute("codigo");
 					if (conquistasString.Contains(codigoSocial))
 					{
