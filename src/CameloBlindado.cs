@@ -19,17 +19,16 @@ public class CameloBlindado {
 	private int distanciaCorrida;
 		
 	/// <summary>
-	/// Argument order differs from field order. _aa is the bought armour list and _ad the bought
-	/// weapons. _au is the equipped weapon code and _ap the equipped armour code.
+	/// Argument order differs from field order: armours come before weapons.
 	/// </summary>
-	public CameloBlindado(string _aa, string _ad, string _ea, string _ap, string _au, string _ep, int _n, int _exp){	
-		armadurasCompradas = _aa;
-		armasCompradas = _ad;
-		especiaisComprados = _ea;
-		nivel = _n;
+	public CameloBlindado(string _armadurasCompradas, string _armasCompradas, string _especiaisComprados, string _codArmadura, string _codArma, string _codEspecial, int _nivel, int _exp){	
+		armadurasCompradas = _armadurasCompradas;
+		armasCompradas = _armasCompradas;
+		especiaisComprados = _especiaisComprados;
+		nivel = _nivel;
 		experiencia = _exp;
 		
-		DefinePartes(_au, _ap, _ep);
+		DefinePartes(_codArma, _codArmadura, _codEspecial);
     }
 	
 	//distancia da ultima corrida

@@ -263,21 +263,20 @@ public class GameManager : MonoBehaviour
         while (angulo > 0)
         {
             angulo -= 270 * Time.deltaTime;
-            Quaternion temp = jogador.transform.rotation;
-            Vector3 temp2 = temp.eulerAngles;
-            temp2.y = angulo;
-            temp.eulerAngles = temp2;
-            jogador.transform.rotation = temp;
+            Quaternion rotacao = jogador.transform.rotation;
+            Vector3 euler = rotacao.eulerAngles;
+            euler.y = angulo;
+            rotacao.eulerAngles = euler;
+            jogador.transform.rotation = rotacao;
 
             yield return null;
         }
 
-        int i = 0;
-        Quaternion temp3 = jogador.transform.rotation;
-        Vector3 temp4 = temp3.eulerAngles;
-        temp4.y = i;
-        temp3.eulerAngles = temp4;
-        jogador.transform.rotation = temp3;
+        Quaternion rotacaoFinal = jogador.transform.rotation;
+        Vector3 eulerFinal = rotacaoFinal.eulerAngles;
+        eulerFinal.y = 0;
+        rotacaoFinal.eulerAngles = eulerFinal;
+        jogador.transform.rotation = rotacaoFinal;
 
         iniciouJogo = true;
         suspenderAceleracao = false;
@@ -312,12 +311,11 @@ public class GameManager : MonoBehaviour
 			
 			yield return null;
 		}
-        int i = 0;
-        Quaternion temp3 = cam.transform.rotation;
-        Vector3 temp4 = temp3.eulerAngles;
-        temp4.x = i;
-        temp3.eulerAngles = temp4;
-        cam.transform.rotation = temp3;
+        Quaternion rotacao = cam.transform.rotation;
+        Vector3 euler = rotacao.eulerAngles;
+        euler.x = 0;
+        rotacao.eulerAngles = euler;
+        cam.transform.rotation = rotacao;
     }
 
 	public IEnumerator DelayDaCamera()
@@ -425,8 +423,8 @@ public class GameManager : MonoBehaviour
 	public void DestruirObstaculos()
 	{
 		GameObject[] obstaculosNaFase = GameObject.FindGameObjectsWithTag("Obstaculo");
-		foreach (GameObject temp in obstaculosNaFase)
-			temp.SetActive(false);
+		foreach (GameObject obstaculo in obstaculosNaFase)
+			obstaculo.SetActive(false);
 	}
 
 	public void DestruirObstaculoAFrente()
@@ -434,16 +432,16 @@ public class GameManager : MonoBehaviour
 		GameObject[] obstaculosNaFase = GameObject.FindGameObjectsWithTag("Obstaculo");
 		GameObject pedacoMaisProximo = null;
 
-		foreach (GameObject temp in obstaculosNaFase)
+		foreach (GameObject obstaculo in obstaculosNaFase)
 		{
 			// Only obstacles more than one unit ahead of the player count; with none, nothing is
 			// hidden.
-			if (temp.transform.position.x > playerStatus.gameObject.transform.position.x + 1)
+			if (obstaculo.transform.position.x > playerStatus.gameObject.transform.position.x + 1)
 			{
 				if (pedacoMaisProximo == null)
-					pedacoMaisProximo = temp;
-				else if (Vector3.Distance(temp.transform.position, playerStatus.gameObject.transform.position) < Vector3.Distance(pedacoMaisProximo.transform.position, playerStatus.gameObject.transform.position))
-					pedacoMaisProximo = temp;
+					pedacoMaisProximo = obstaculo;
+				else if (Vector3.Distance(obstaculo.transform.position, playerStatus.gameObject.transform.position) < Vector3.Distance(pedacoMaisProximo.transform.position, playerStatus.gameObject.transform.position))
+					pedacoMaisProximo = obstaculo;
 			}
 		}
 
@@ -661,11 +659,11 @@ public class GameManager : MonoBehaviour
     public bool SpawnItem(Vector3 pos, GameObject _item, int chance, bool instanciar)
     {
         // Integer Random.Range excludes the top, so the item appears 1 time in chance.
-        int noTheItem = UnityEngine.Random.Range(0, chance);
+        int sorteio = UnityEngine.Random.Range(0, chance);
         pos.x += 25;
         pos.y = UnityEngine.Random.Range(1.5f, 6f);
 
-        if (noTheItem == 0)
+        if (sorteio == 0)
         {
             if (instanciar)
                 Instantiate(_item, pos, Quaternion.identity);

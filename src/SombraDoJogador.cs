@@ -17,7 +17,7 @@ public class SombraDoJogador : MonoBehaviour
 	public virtual void Update()
 	{
 		float diffY;
-		float diffX;
+		float alturaDoJogador;
 		float jogX = jogador.position.x;
 		Vector3 pos;
 		pos = transform.position;
@@ -28,21 +28,19 @@ public class SombraDoJogador : MonoBehaviour
 		diffY = jogadorCollider.bounds.min.y - transform.position.y;
 		if (diffY > 0)
 		{
-			float vy;
 			pos = transform.position;
-			pos.z = vy = -diffY;
+			pos.z = -diffY;
 			transform.position = pos;
 		}
 		else
 		{
-			int vz;
 			pos = transform.position;
-			pos.z = vz = 0;
+			pos.z = 0;
 			transform.position = pos;
 		}
-		diffX = jogador.position.y - transform.position.y;
+		alturaDoJogador = jogador.position.y - transform.position.y;
 		// The shadow grows by half the height gap. For example, a player 2 units above adds 1 to
 		// both x and y.
-		transform.localScale = new Vector3(escalaInicial.x + diffX / 2, escalaInicial.y + diffX / 2, 1);
+		transform.localScale = new Vector3(escalaInicial.x + alturaDoJogador / 2, escalaInicial.y + alturaDoJogador / 2, 1);
 	}
 }
