@@ -5,14 +5,14 @@ public class AnalyticsHelper : MonoBehaviour {
 	
 	private const string idAndroid = "YOUR_ANALYTICS_TRACKING_ID";
 
-	private static AndroidJavaClass classeGames;
+	private static AndroidJavaClass classeAnalytics;
 	private static bool setupOk;
 	
 	private static AndroidJavaClass ClasseAndroid(){
-		if(classeGames == null){
-			classeGames = new AndroidJavaClass("com.RenraniaInteractive.UnityGooglePlayGamesPlugin.AnalyticsHelper");
+		if(classeAnalytics == null){
+			classeAnalytics = new AndroidJavaClass("com.RenraniaInteractive.UnityGooglePlayGamesPlugin.AnalyticsHelper");
 		}
-		return classeGames;
+		return classeAnalytics;
 	}
 	
 	public static void Setup(){

@@ -12,7 +12,7 @@ public class AndroidAnuncios : MonoBehaviour {
 	
 	private const string AndroidUnitId = "YOUR_ADMOB_AD_UNIT_ID";
 
-	private static AndroidJavaClass classeGames;
+	private static AndroidJavaClass classeAdmob;
 	/// <summary>
 	/// Starts at totalDeRedes, so the first request goes to Chartboost. Zerar moves it to
 	/// totalDeRedes - 1, which selects the Java plugin network.
@@ -26,10 +26,10 @@ public class AndroidAnuncios : MonoBehaviour {
 	
 	//Pegando o código Java 
 	private static AndroidJavaClass ClasseAndroid(){
-		if(classeGames == null){
-			classeGames = new AndroidJavaClass("com.RenraniaInteractive.UnityGooglePlayGamesPlugin.AdmobInterstitialHelper");
+		if(classeAdmob == null){
+			classeAdmob = new AndroidJavaClass("com.RenraniaInteractive.UnityGooglePlayGamesPlugin.AdmobInterstitialHelper");
 		}
-		return classeGames;
+		return classeAdmob;
 	}
 	
 	//Recebe o nome do GameObject que receberá as mensagens dos anúncios (não faz nada no Ouya)

@@ -58,8 +58,8 @@ public class CameloBlindado {
 		// Raises experience to at least the table value for the current level, e.g. level 3 with
 		// 5000 becomes 8100. Experience already above it is left alone.
 		if(cameloBlindado.GetExperiencia() < ExperienciaCamelo.GetExperienciaNecessaria(cameloBlindado.GetNivel())){
-			int tot = ExperienciaCamelo.GetExperienciaNecessaria(cameloBlindado.GetNivel()) - cameloBlindado.GetExperiencia();
-			cameloBlindado.AddExperiencia(tot);
+			int experienciaQueFalta = ExperienciaCamelo.GetExperienciaNecessaria(cameloBlindado.GetNivel()) - cameloBlindado.GetExperiencia();
+			cameloBlindado.AddExperiencia(experienciaQueFalta);
 		}
 	}
 	

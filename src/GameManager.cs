@@ -168,45 +168,45 @@ public class GameManager : MonoBehaviour
         // Obstacle instances are parked at y -200 under one parent and reused by GerarObstaculos.
         GameObject grupoObstaculos = new GameObject("Grupo Obstaculo");
 
-        Array extra = new Array();
-        GameObject pedaco = null;
+        Array instancias = new Array();
+        GameObject obstaculo = null;
         for (int i = 0; i < obstaculosAltos.Length; i++)
         {
-            pedaco = (GameObject)Instantiate(obstaculosAltos[i], new Vector3(0, -200, 0), Quaternion.identity);
-            pedaco.transform.parent = grupoObstaculos.transform;
-            extra[i] = pedaco;
+            obstaculo = (GameObject)Instantiate(obstaculosAltos[i], new Vector3(0, -200, 0), Quaternion.identity);
+            obstaculo.transform.parent = grupoObstaculos.transform;
+            instancias[i] = obstaculo;
 
-            pedaco = (GameObject)Instantiate(obstaculosAltos[i], new Vector3(0, -200, 0), Quaternion.identity);
-            pedaco.transform.parent = grupoObstaculos.transform;
-            extra[i+obstaculosAltos.Length] = pedaco;
+            obstaculo = (GameObject)Instantiate(obstaculosAltos[i], new Vector3(0, -200, 0), Quaternion.identity);
+            obstaculo.transform.parent = grupoObstaculos.transform;
+            instancias[i+obstaculosAltos.Length] = obstaculo;
         }
-        obstaculosAltos = extra.ToBuiltin(typeof(GameObject)) as GameObject[];
+        obstaculosAltos = instancias.ToBuiltin(typeof(GameObject)) as GameObject[];
 
-        extra = new Array();
+        instancias = new Array();
         for (int i = 0; i < obstaculosMedios.Length; i++)
         {
-            pedaco = (GameObject)Instantiate(obstaculosMedios[i], new Vector3(0, -200, 0), Quaternion.identity);
-            pedaco.transform.parent = grupoObstaculos.transform;
-            extra[i] = pedaco;
+            obstaculo = (GameObject)Instantiate(obstaculosMedios[i], new Vector3(0, -200, 0), Quaternion.identity);
+            obstaculo.transform.parent = grupoObstaculos.transform;
+            instancias[i] = obstaculo;
 
-            pedaco = (GameObject)Instantiate(obstaculosMedios[i], new Vector3(0, -200, 0), Quaternion.identity);
-            pedaco.transform.parent = grupoObstaculos.transform;
-            extra[i + obstaculosMedios.Length] = pedaco;
+            obstaculo = (GameObject)Instantiate(obstaculosMedios[i], new Vector3(0, -200, 0), Quaternion.identity);
+            obstaculo.transform.parent = grupoObstaculos.transform;
+            instancias[i + obstaculosMedios.Length] = obstaculo;
         }
-        obstaculosMedios = extra.ToBuiltin(typeof(GameObject)) as GameObject[];
+        obstaculosMedios = instancias.ToBuiltin(typeof(GameObject)) as GameObject[];
 
-        extra = new Array();
+        instancias = new Array();
         for (int i = 0; i < obstaculosBaixos.Length; i++)
         {
-            pedaco = (GameObject)Instantiate(obstaculosBaixos[i], new Vector3(0, -200, 0), Quaternion.identity);
-            pedaco.transform.parent = grupoObstaculos.transform;
-            extra[i] = pedaco;
+            obstaculo = (GameObject)Instantiate(obstaculosBaixos[i], new Vector3(0, -200, 0), Quaternion.identity);
+            obstaculo.transform.parent = grupoObstaculos.transform;
+            instancias[i] = obstaculo;
 
-            pedaco = (GameObject)Instantiate(obstaculosBaixos[i], new Vector3(0, -200, 0), Quaternion.identity);
-            pedaco.transform.parent = grupoObstaculos.transform;
-            extra[i + obstaculosBaixos.Length] = pedaco;
+            obstaculo = (GameObject)Instantiate(obstaculosBaixos[i], new Vector3(0, -200, 0), Quaternion.identity);
+            obstaculo.transform.parent = grupoObstaculos.transform;
+            instancias[i + obstaculosBaixos.Length] = obstaculo;
         }
-        obstaculosBaixos = extra.ToBuiltin(typeof(GameObject)) as GameObject[];
+        obstaculosBaixos = instancias.ToBuiltin(typeof(GameObject)) as GameObject[];
 
         // On a retry the menu music is not started.
         if (!TentouDeNovo())
@@ -374,10 +374,10 @@ public class GameManager : MonoBehaviour
 		if (iniciouJogo && !afastouCamera)
 		{
 			Vector3 posicaoPlayer = jogador.transform.position;
-			Vector3 cameraPosicaoAtual = new Vector3(posicaoPlayer.x + cameraOffset.x, cameraOffset.y, cameraOffset.z);
+			Vector3 cameraPosicaoAlvo = new Vector3(posicaoPlayer.x + cameraOffset.x, cameraOffset.y, cameraOffset.z);
 
 			if (jogador.transform.position.x > 3)
-				cam.transform.position = Vector3.Lerp(cam.transform.position, cameraPosicaoAtual, Time.fixedDeltaTime);
+				cam.transform.position = Vector3.Lerp(cam.transform.position, cameraPosicaoAlvo, Time.fixedDeltaTime);
 			else
 				cam.transform.position = new Vector3(jogador.transform.position.x + 1, cam.transform.position.y, cam.transform.position.z);
 		}
@@ -430,7 +430,7 @@ public class GameManager : MonoBehaviour
 	public void DestruirObstaculoAFrente()
 	{
 		GameObject[] obstaculosNaFase = GameObject.FindGameObjectsWithTag("Obstaculo");
-		GameObject pedacoMaisProximo = null;
+		GameObject obstaculoMaisProximo = null;
 
 		foreach (GameObject obstaculo in obstaculosNaFase)
 		{
@@ -438,15 +438,15 @@ public class GameManager : MonoBehaviour
 			// hidden.
 			if (obstaculo.transform.position.x > playerStatus.gameObject.transform.position.x + 1)
 			{
-				if (pedacoMaisProximo == null)
-					pedacoMaisProximo = obstaculo;
-				else if (Vector3.Distance(obstaculo.transform.position, playerStatus.gameObject.transform.position) < Vector3.Distance(pedacoMaisProximo.transform.position, playerStatus.gameObject.transform.position))
-					pedacoMaisProximo = obstaculo;
+				if (obstaculoMaisProximo == null)
+					obstaculoMaisProximo = obstaculo;
+				else if (Vector3.Distance(obstaculo.transform.position, playerStatus.gameObject.transform.position) < Vector3.Distance(obstaculoMaisProximo.transform.position, playerStatus.gameObject.transform.position))
+					obstaculoMaisProximo = obstaculo;
 			}
 		}
 
-		if (pedacoMaisProximo)
-			pedacoMaisProximo.SetActive(false);
+		if (obstaculoMaisProximo)
+			obstaculoMaisProximo.SetActive(false);
 	}
 
     //instancia o proximo bloco de fase com base na posição do player
@@ -554,7 +554,7 @@ public class GameManager : MonoBehaviour
         
         // Only one of pig item, magnet, emerald or Christmas gift is placed per block; a true
         // result skips the later tries.
-        bool temPorco = false;
+        bool colocouItem = false;
         PlayerController controle = (PlayerController)jogador.GetComponent(typeof(PlayerController));
         if (controle)
         {
@@ -563,27 +563,27 @@ public class GameManager : MonoBehaviour
             if(controle.GetType() == typeof(MussoumanoController) && !item.activeInHierarchy)
             {
                if (playerStatus.GetDistanciaPercorrida() > 300)
-                    temPorco = SpawnItem(posicaoDoCenario, item, 5, false);
+                    colocouItem = SpawnItem(posicaoDoCenario, item, 5, false);
             }
         }
 
-        if (!temPorco)
+        if (!colocouItem)
         {
             // The magnet is instantiated each time, so it is tried only when no AtrairMoedas
             // exists in the scene.
-            AtrairMoedas temIma = (AtrairMoedas)FindObjectOfType(typeof(AtrairMoedas));
-            if (temIma == null && playerStatus.GetDistanciaPercorrida() > 500)
-                temPorco = SpawnItem(posicaoDoCenario, ima, 10, true);
+            AtrairMoedas imaNaCena = (AtrairMoedas)FindObjectOfType(typeof(AtrairMoedas));
+            if (imaNaCena == null && playerStatus.GetDistanciaPercorrida() > 500)
+                colocouItem = SpawnItem(posicaoDoCenario, ima, 10, true);
         }
 
-        if (!temPorco && !esmeralda.activeInHierarchy)
+        if (!colocouItem && !esmeralda.activeInHierarchy)
         {
             if (playerStatus.GetDistanciaPercorrida() > 500)
-                temPorco = SpawnItem(posicaoDoCenario, esmeralda, 14, false);
+                colocouItem = SpawnItem(posicaoDoCenario, esmeralda, 14, false);
         }
 
         // O item de temporada (o presente de Natal) entra quando nenhum outro foi colocado.
-        if (!temPorco && !itemDeTemporada.activeInHierarchy && playerStatus.GetDistanciaPercorrida() > 500)
+        if (!colocouItem && !itemDeTemporada.activeInHierarchy && playerStatus.GetDistanciaPercorrida() > 500)
             SpawnItem(posicaoDoCenario, itemDeTemporada, 14, false);
     }
 
@@ -596,10 +596,10 @@ public class GameManager : MonoBehaviour
             int colunas = Random.Range(10, maxColunasDeMoedas + 1);
             int linhas = Random.Range(1, maxLinhasDeMoedas + 1);
 
-            PlayerController jogador = (PlayerController)this.jogador.GetComponent(typeof(PlayerController));
+            PlayerController controle = (PlayerController)jogador.GetComponent(typeof(PlayerController));
             // Random.Range(1, 6) gives 1 to 5; minus 0.5 and truncated, the base row is 0 to 4 (0
             // to 8 for other controllers).
-            int playerY = jogador.GetType() == typeof(MussoumanoController) ? (int)(Random.Range(1, 6) - 0.5f) : (int)(Random.Range(1, 10) - 0.5f);
+            int playerY = controle.GetType() == typeof(MussoumanoController) ? (int)(Random.Range(1, 6) - 0.5f) : (int)(Random.Range(1, 10) - 0.5f);
 
             // 0 to 5, so a block of coins is placed 5 times in 6; within that, 1 time in 11 it is
             // a shape.
@@ -674,10 +674,10 @@ public class GameManager : MonoBehaviour
             }
 
             // Hides coins within one unit so they do not overlap the item.
-            Collider[] moedas = Physics.OverlapSphere(pos, 1f);
-            for (int i = 0; i < moedas.Length; ++i)
-                if (moedas[i].gameObject.tag == "Moeda")
-                    moedas[i].gameObject.SetActive(false);
+            Collider[] proximos = Physics.OverlapSphere(pos, 1f);
+            for (int i = 0; i < proximos.Length; ++i)
+                if (proximos[i].gameObject.tag == "Moeda")
+                    proximos[i].gameObject.SetActive(false);
 
             return true;
         }
@@ -697,10 +697,10 @@ public class GameManager : MonoBehaviour
 
         // The latifa is shifted 1.5 in z, but coins are cleared around the lane at the original z,
         // in a radius of 2.
-        Collider[] moedas = Physics.OverlapSphere(p + new Vector3(0, 0, -1.5f), 2f);
-        for (int i = 0; i < moedas.Length; ++i)
-            if (moedas[i].gameObject.tag == "Moeda")
-                moedas[i].gameObject.SetActive(false);
+        Collider[] proximos = Physics.OverlapSphere(p + new Vector3(0, 0, -1.5f), 2f);
+        for (int i = 0; i < proximos.Length; ++i)
+            if (proximos[i].gameObject.tag == "Moeda")
+                proximos[i].gameObject.SetActive(false);
     }
     #endregion
 
@@ -720,9 +720,9 @@ public class GameManager : MonoBehaviour
             RenderSettings.ambientLight = Color.Lerp(corDoDia, corDaNoite, t);
             sol.color = Color.Lerp(corDoSol, corDaLua, t);
 
-            Color colorTemp = bgNoite.renderer.material.color;
-            colorTemp.a = t;
-            bgNoite.renderer.material.color = colorTemp;
+            Color cor = bgNoite.renderer.material.color;
+            cor.a = t;
+            bgNoite.renderer.material.color = cor;
 
             t += Time.deltaTime / 4;
 

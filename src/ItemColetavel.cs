@@ -181,9 +181,9 @@ public class ItemColetavel : MonoBehaviour
         // Cases 0 to 5 are taken directly. Case 6 keeps its result half the time and case 7 one
         // time in five; otherwise the draw is repeated. Final odds: about 14.9% for each of the
         // first six, 7.5% for case 6, 3.0% for case 7.
-        int i = Random.Range(0, 8);
+        int sorteio = Random.Range(0, 8);
 
-        switch (i)
+        switch (sorteio)
         {
             case 0:
                 ps.SetPlayerController(typeof(TapeteVoadorController), true);
@@ -204,9 +204,9 @@ public class ItemColetavel : MonoBehaviour
                 ps.SetPlayerController(typeof(SkateVoadorController), true);
                 break;
             case 6:
-                i = Random.Range(0, 2);
+                sorteio = Random.Range(0, 2);
                 
-                if (i == 1)
+                if (sorteio == 1)
                 {
                     ps.SetPlayerController(typeof(CameloZumbiController), true);
                 }
@@ -216,8 +216,8 @@ public class ItemColetavel : MonoBehaviour
                 }
                 break;
             case 7:
-                i = Random.Range(0, 5);
-                if (i == 1)
+                sorteio = Random.Range(0, 5);
+                if (sorteio == 1)
                 {
                     ps.SetPlayerController(typeof(NaveMamilosController), true);
                 }
@@ -232,12 +232,12 @@ public class ItemColetavel : MonoBehaviour
     public virtual void DestruirSemelhantes()
     {
         // FindObjectsOfType returns only active objects, so inactive magnets are left alone.
-        ItemColetavel[] ic = FindObjectsOfType(typeof(ItemColetavel)) as ItemColetavel[];
+        ItemColetavel[] itens = FindObjectsOfType(typeof(ItemColetavel)) as ItemColetavel[];
         
-        foreach (ItemColetavel ic1 in ic)
+        foreach (ItemColetavel item in itens)
         {
-            if (ic1 != this && ic1 && ic1.tipoDoItem == tipoDoItem)
-                Destroy(ic1.gameObject);
+            if (item != this && item && item.tipoDoItem == tipoDoItem)
+                Destroy(item.gameObject);
         }
     }
 }

@@ -16,7 +16,7 @@ using System.Collections;
 	
 	protected bool subMenuAberto;
 	
-	private MenuTransportes transportes;
+	private MenuTransportes menuTransportes;
     private MenuOptions menuOptions;
 	private MenuStats menuStats;
 	private MenuCreditos menuCreditos;
@@ -68,7 +68,7 @@ using System.Collections;
 		nVersao = numeroDaVersao;
 		gameManager = (GameManager) FindObjectOfType(typeof(GameManager));		
 		playerStatus = (PlayerStatus) FindObjectOfType(typeof(PlayerStatus));		
-		transportes = (MenuTransportes) FindObjectOfType(typeof(MenuTransportes));		
+		menuTransportes = (MenuTransportes) FindObjectOfType(typeof(MenuTransportes));		
 		menuVisual = (CustomizarMussoumano) FindObjectOfType(typeof(CustomizarMussoumano));		
 		instancia = this;
 	}
@@ -105,7 +105,7 @@ using System.Collections;
 		// Every submenu component is destroyed along with this one once a run starts. On a retry
 		// this component lives 2 more seconds; otherwise it is destroyed at once, and OnDestroy
 		// also removes the shop.
-		if(transportes) Destroy(transportes);
+		if(menuTransportes) Destroy(menuTransportes);
         if (menuOptions) Destroy(menuOptions);
 		if(menuCreditos) Destroy(menuCreditos);
 		if(menuStats) Destroy(menuStats);
@@ -161,7 +161,7 @@ using System.Collections;
 		switch(menu)
 		{
 			case "MenuTransportes":
-				if(transportes) transportes.enabled = true;
+				if(menuTransportes) menuTransportes.enabled = true;
 			break;
 			
             case "MenuOptions":

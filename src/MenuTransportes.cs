@@ -113,9 +113,9 @@ using System.Collections.Generic;
 		}
 		
 		float x = transporteVisualizado.instanciaLoja.transform.position.x;
-		Vector3 pos2 = (cameraTransportes.transform.position);
-		pos2.x = x;
-		cameraTransportes.transform.position = (pos2);
+		Vector3 posicaoCamera = (cameraTransportes.transform.position);
+		posicaoCamera.x = x;
+		cameraTransportes.transform.position = (posicaoCamera);
 		
 		carregandoTransportes = false;
 		
@@ -145,9 +145,9 @@ using System.Collections.Generic;
 		
 		transporteVisualizado = t;
 		float x = transporteVisualizado.instanciaLoja.transform.position.x;
-		Vector3 pos2 = (cameraTransportes.transform.position);
-		pos2.x = x;
-		cameraTransportes.transform.position = (pos2);
+		Vector3 posicaoCamera = (cameraTransportes.transform.position);
+		posicaoCamera.x = x;
+		cameraTransportes.transform.position = (posicaoCamera);
 	}
 	
     public virtual void ComprarTransporte(Transporte t)
@@ -172,14 +172,14 @@ using System.Collections.Generic;
 		
 	}
 	
-    public virtual void Customizar(GameObject ca)
+    public virtual void Customizar(GameObject camelo)
     {
 		customizando = true;
         Utilidades.SomDeClique();
 		
 		if(menuCustomizar == null) menuCustomizar = (MenuCustomizarCamelo) FindObjectOfType(typeof(MenuCustomizarCamelo));//Joga numa variavel soh na primeira vez que o jogador for customizar algo.
 			
-		menuCustomizar.SetCameloBlindado(ca);
+		menuCustomizar.SetCameloBlindado(camelo);
 		
 		menuCustomizar.enabled = true;
 		
@@ -203,7 +203,7 @@ using System.Collections.Generic;
 		if(Resources.Load("XML/transportes") as TextAsset) {
 			XmlTextReader reader = new XmlTextReader(new StringReader( ( Resources.Load("XML/transportes") as TextAsset).text));
 
-			List<Transporte> array = new List<Transporte>();
+			List<Transporte> lista = new List<Transporte>();
 			
 			while(reader.Read()){
 				// Elements must be self-closing. An end tag also has the name "Transporte" and
@@ -220,11 +220,11 @@ using System.Collections.Generic;
 					// decimal separator whatever the device locale.
 					transporte.yPosLoja = float.Parse(reader.GetAttribute("yPosLoja"), System.Globalization.CultureInfo.InvariantCulture);
 					transporte.labelAnalytics = reader.GetAttribute("labelAnalytics");
-					array.Add(transporte); 
+					lista.Add(transporte); 
 				}
 			}
 			
-            ts = array.ToArray();
+            ts = lista.ToArray();
 		} else Debug.Log("lista de transportes nao disponivel");
 		
 		return ts;

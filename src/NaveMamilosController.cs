@@ -60,15 +60,15 @@ public class NaveMamilosController : PlayerController {
 		meshTransporte = (GameObject) Instantiate(transportePrefab, transform.position, Quaternion.identity);
 		meshTransporte.transform.parent = this.transform; 
 
-		GameObject grupoFogo;
+		GameObject objetoFumaca;
 
 		Vector3 posicaoMesh = meshTransporte.transform.position;
 		posicaoMesh.y -= 0.34f;
 		meshTransporte.transform.position = posicaoMesh;
 		explosao = meshTransporte.transform.FindChild("Explosao").gameObject;
 
-		grupoFogo = meshTransporte.transform.FindChild("fumaca").gameObject;
-		fumaca = (ParticleEmitter) grupoFogo.GetComponent(typeof(ParticleEmitter));
+		objetoFumaca = meshTransporte.transform.FindChild("fumaca").gameObject;
+		fumaca = (ParticleEmitter) objetoFumaca.GetComponent(typeof(ParticleEmitter));
 
 		// Desativa a fumaça
 		if (fumaca != null) fumaca.emit = false;
@@ -81,12 +81,12 @@ public class NaveMamilosController : PlayerController {
 		if (projetil){
 			// With the default 5 shots this makes 10 projectiles, all created once and kept
 			// inactive until fired.
-			int NUM_PROJETEIS = GetMaxTiros() * 2;
+			int numProjeteis = GetMaxTiros() * 2;
 
-			projeteis = new GameObject[NUM_PROJETEIS];
+			projeteis = new GameObject[numProjeteis];
 			grupoProjeteis = new GameObject("Grupo dos projeteis");
 
-			for (int i = 0; i < NUM_PROJETEIS; i++) {
+			for (int i = 0; i < numProjeteis; i++) {
 				GameObject p = (GameObject) Instantiate(projetil, transform.position, Quaternion.identity);
 				projeteis[i] = p;
 				p.transform.parent = grupoProjeteis.transform; 

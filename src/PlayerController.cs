@@ -58,10 +58,9 @@ public class PlayerController : MonoBehaviour {
  		// Subclasses set meshTransporte before calling base.Start(); on foot it is null and no
  		// vehicle sound plays.
  		if (meshTransporte) {
-			SonsPontuais somsPontuais = (SonsPontuais) meshTransporte.GetComponent(typeof(SonsPontuais));
-			if (somsPontuais) {
-				FalasMussoumano falasMussoumano = FalasMussoumano.GetInstance();
-				falasMussoumano.FalarImediatamenteSomEspecifico(somsPontuais.SorteiaSom());
+			SonsPontuais sonsPontuais = (SonsPontuais) meshTransporte.GetComponent(typeof(SonsPontuais));
+			if (sonsPontuais) {
+				FalasMussoumano.GetInstance().FalarImediatamenteSomEspecifico(sonsPontuais.SorteiaSom());
 				}
 			}
 		Animar();

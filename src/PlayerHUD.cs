@@ -152,15 +152,15 @@ public class PlayerHUD : MonoBehaviour
 		}
 		
 		// Icons
-		int _width, _width2;
+		int _larguraResistencia, _larguraAtaque;
 		
 		if(playerStatus.GetPlayerController().GetType() == typeof(CameloBlindadoController)) {
 			CameloBlindadoController _player = playerStatus.GetPlayerController() as CameloBlindadoController;
 			// Each unit of resistance is 24 px plus an 18 px margin. For example, max 5 gives a
 			// 138 px background.
-			_width = 18 + 24 * _player.GetMaxResistencia();
+			_larguraResistencia = 18 + 24 * _player.GetMaxResistencia();
 			GUI.BeginGroup(guiRects.grResistencia);
-				GUI.Label(new Rect(27, 16, _width, 42), "", "boxBgTransparente");
+				GUI.Label(new Rect(27, 16, _larguraResistencia, 42), "", "boxBgTransparente");
 				// The group clips the 360 px bar to 24 px per unit. When full, the bar is shifted
 				// left so its right end shows. For example, 3 of 3 draws it at x = -288 inside a
 				// 72 px group.
@@ -182,10 +182,10 @@ public class PlayerHUD : MonoBehaviour
 			if(_player.GetArma().GetMaxTiros() > 0) {
 				// Places the attack bar just right of the shield bar, whose width depends on max
 				// resistance.
-				guiRects.grAtaque.x = _width + 50;
+				guiRects.grAtaque.x = _larguraResistencia + 50;
 				GUI.BeginGroup(guiRects.grAtaque);
-					_width2 = 10 + 24 * _player.GetArma().GetMaxTiros();
-					GUI.Label(new Rect(32, 16, _width2, 42), "",  "boxBgTransparente");
+					_larguraAtaque = 10 + 24 * _player.GetArma().GetMaxTiros();
+					GUI.Label(new Rect(32, 16, _larguraAtaque, 42), "",  "boxBgTransparente");
 					if(_player.GetArma().GetNumTiros() > 0) {
 						GUI.BeginGroup(new Rect(38, 20, 24 * _player.GetArma().GetNumTiros(), 34));
 							if(_player.GetArma().GetNumTiros() < _player.GetArma().GetMaxTiros())
@@ -197,8 +197,8 @@ public class PlayerHUD : MonoBehaviour
 					else {
 						// With no shots left, the bar shrinks as recharge time runs out.
 						// GetTempoParaCarregar must be non-zero.
-						GUI.BeginGroup(new Rect(38, 20, _width2 * _player.GetArma().GetTempoRestanteParaCarregar()/_player.GetArma().GetTempoParaCarregar(), 34));
-							GUI.Label(new Rect(-2, 0, _width2-8, 34), "", "barra");
+						GUI.BeginGroup(new Rect(38, 20, _larguraAtaque * _player.GetArma().GetTempoRestanteParaCarregar()/_player.GetArma().GetTempoParaCarregar(), 34));
+							GUI.Label(new Rect(-2, 0, _larguraAtaque-8, 34), "", "barra");
 						GUI.EndGroup();
 					}
 					GUI.Label(new Rect(0, 0, 70, 70), "", "espada");
@@ -219,9 +219,9 @@ public class PlayerHUD : MonoBehaviour
 				_maxResistencia = _player.GetMaxResistencia();
 				_resistencia = _player.GetResistencia();
 			}
-			_width = 18 + 24 * _maxResistencia;
+			_larguraResistencia = 18 + 24 * _maxResistencia;
 			GUI.BeginGroup(guiRects.grResistencia);
-				GUI.Label(new Rect(27, 16, _width, 42), "",  "boxBgTransparente");
+				GUI.Label(new Rect(27, 16, _larguraResistencia, 42), "",  "boxBgTransparente");
 				GUI.BeginGroup(new Rect(41, 20, 24 * _resistencia, 34));
 					if(_resistencia < _maxResistencia)
 						GUI.Label(new Rect(0, 0, 360, 34), "", "barraResistencia");
@@ -233,10 +233,10 @@ public class PlayerHUD : MonoBehaviour
 			if(playerStatus.GetPlayerController().GetType() == typeof(NaveMamilosController)) {
 				NaveMamilosController _player = playerStatus.GetPlayerController() as NaveMamilosController;
 				if(_player.GetMaxTiros() > 0) {
-					guiRects.grAtaque.x = _width + 50;
+					guiRects.grAtaque.x = _larguraResistencia + 50;
 					GUI.BeginGroup(guiRects.grAtaque);
-						_width2 = 10 + 24 * _player.GetMaxTiros();
-						GUI.Label(new Rect(32, 16, _width2, 42), "",  "boxBgTransparente");
+						_larguraAtaque = 10 + 24 * _player.GetMaxTiros();
+						GUI.Label(new Rect(32, 16, _larguraAtaque, 42), "",  "boxBgTransparente");
 						if(_player.GetNumTiros() > 0) {
 							GUI.BeginGroup(new Rect(38, 20, 24 *  _player.GetNumTiros(), 34));
 								if(_player.GetNumTiros() < _player.GetMaxTiros())
@@ -248,8 +248,8 @@ public class PlayerHUD : MonoBehaviour
 						else {
 							// Same recharge bar as the armoured camel; GetTempoParaCarregar must
 							// be non-zero.
-							GUI.BeginGroup(new Rect(38, 20, _width2 * _player.GetTempoRestanteParaCarregar()/_player.GetTempoParaCarregar(), 34));
-								GUI.Label(new Rect(-2, 0, _width2-8, 34), "", "barra");
+							GUI.BeginGroup(new Rect(38, 20, _larguraAtaque * _player.GetTempoRestanteParaCarregar()/_player.GetTempoParaCarregar(), 34));
+								GUI.Label(new Rect(-2, 0, _larguraAtaque-8, 34), "", "barra");
 							GUI.EndGroup();
 						}
 						GUI.Label(new Rect(0, 0, 70, 70), "", "espada");

@@ -101,12 +101,12 @@ public class PresenteDeNatal : ItemColetavel
 	private void SorteiaPremio()
 	{
 		// Coins and gems each have a 1 in 2 chance.
-		int ind = UnityEngine.Random.Range(0, 2);
-		if (ind == 0)
+		int sorteio = UnityEngine.Random.Range(0, 2);
+		if (sorteio == 0)
 		{
 			SorteiaMoedas();
 		}
-		else if (ind == 1)
+		else if (sorteio == 1)
 		{
 			SorteiaEsmeraldas();
 		}
