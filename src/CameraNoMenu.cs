@@ -43,12 +43,9 @@ public class CameraNoMenu : MonoBehaviour
 			camera.fieldOfView = camera.fieldOfView - Time.deltaTime * 20;
 			yield return null;
 		}
-		int angYInicial;
-		Vector3 eul;
-		Quaternion q;
-		q = camera.transform.rotation;
-		eul = q.eulerAngles;
-		eul.x = angYInicial = 5;
+		Quaternion q = camera.transform.rotation;
+		Vector3 eul = q.eulerAngles;
+		eul.x = 5;
 		q.eulerAngles = eul;
 		camera.transform.rotation = q;
 	}

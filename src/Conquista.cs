@@ -25,9 +25,6 @@ public class Conquista {
 	/// Only the Google Play code is returned. codigoGameCenter is neither set nor read here.
 	/// </summary>
 	public virtual string GetCodigoSocial(){ 
-		string _codigoSocial = null;
-		_codigoSocial = codigoGooglePlay;
-		
-		return _codigoSocial;
+		return codigoGooglePlay;
 	}
 }

@@ -64,11 +64,8 @@ public class CustomizarMussoumano : SubMenuPrincipal
 					
 					// The stored euler angles become a rotation relative to the group, which
 					// follows the head.
-					Vector3 eRot = coberturas[loop].rotacao;
-					
-					
 					Quaternion rot = coberturas[loop].transform.localRotation;
-					rot.eulerAngles = eRot;
+					rot.eulerAngles = coberturas[loop].rotacao;
 					
 					coberturas[loop].transform.localRotation = rot;
 					
@@ -95,15 +92,15 @@ public class CustomizarMussoumano : SubMenuPrincipal
 			}
 			
 			/* Reordeno os arrays */
-			UnityScript.Lang.Array tempAr = new UnityScript.Lang.Array(coberturas);
+			UnityScript.Lang.Array partesParaOrdenar = new UnityScript.Lang.Array(coberturas);
 			// Sorting runs after instantiation, so each array holds scene instances ordered by
 			// ascending price, and every index used later points into this sorted order.
-			tempAr.Sort((x, y) => OrdenarPartes((VisualDoMussoumano)x, (VisualDoMussoumano)y));
-			coberturas = tempAr.ToBuiltin(typeof(VisualDoMussoumano)) as VisualDoMussoumano[];
+			partesParaOrdenar.Sort((x, y) => OrdenarPartes((VisualDoMussoumano)x, (VisualDoMussoumano)y));
+			coberturas = partesParaOrdenar.ToBuiltin(typeof(VisualDoMussoumano)) as VisualDoMussoumano[];
 			
-			tempAr = new UnityScript.Lang.Array(roupas);
-			tempAr.Sort((x, y) => OrdenarPartes((VisualDoMussoumano)x, (VisualDoMussoumano)y));
-			roupas = tempAr.ToBuiltin(typeof(VisualDoMussoumano)) as VisualDoMussoumano[];
+			partesParaOrdenar = new UnityScript.Lang.Array(roupas);
+			partesParaOrdenar.Sort((x, y) => OrdenarPartes((VisualDoMussoumano)x, (VisualDoMussoumano)y));
+			roupas = partesParaOrdenar.ToBuiltin(typeof(VisualDoMussoumano)) as VisualDoMussoumano[];
 			
 			setupOk = true;
 		}

@@ -71,6 +71,6 @@ public class ExperienciaCamelo {
 			DefineArrayDeExperiencia();
 		}
 		// A length of 16 gives 15, the highest level with an entry in both tables.
-		return ((int)arrayDeExperiencia.length) - 1;
+		return arrayDeExperiencia.length - 1;
 	}
 }

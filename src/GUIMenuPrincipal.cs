@@ -89,18 +89,16 @@ public class GUIMenuPrincipal : MenuPrincipal
 				
 				if (guiAlfa > 0)
 				{
-					float alfa = guiAlfa;
 					Color cor = GUI.color;
-					cor.a = alfa;
+					cor.a = guiAlfa;
 					GUI.color = cor;
 					
 					// This box is larger than the reference screen so the black covers every edge.
 					// Alpha is then put back to 1 so later controls are not drawn faded.
 					GUI.Box(new Rect(-110, -200, 1500, 1200), string.Empty, "preto");
 					
-					alfa = 1;
 					cor = GUI.color;
-					cor.a = alfa;
+					cor.a = 1;
 					GUI.color = cor;
 				}
 			}
@@ -234,16 +232,14 @@ public class GUIMenuPrincipal : MenuPrincipal
 				if (!menuVisivel && !GameInfo.UtilizandoGamepad())
 				{
 					// PingPong makes the hint blink from 0 to 1 and back every 2 seconds.
-					float alfa = Mathf.PingPong(Time.time, 1);
 					Color cor = GUI.color;
-					cor.a = alfa;
+					cor.a = Mathf.PingPong(Time.time, 1);
 					GUI.color = cor;
 
 					GUI.Label(guiRects.lbToqueNoMussoumano, textos.GetTexto(TextosEnum.FR002), "textoGrandeCentro");
 					
-					alfa = 1;
 					cor = GUI.color;
-					cor.a = alfa;
+					cor.a = 1;
 					GUI.color = cor;
 				}
 				
@@ -355,16 +351,14 @@ public class GUIMenuPrincipal : MenuPrincipal
 				
 				if (guiAlfa > 0)
 				{
-					float alfa = guiAlfa;
 					Color cor = GUI.color;
-					cor.a = alfa;
+					cor.a = guiAlfa;
 					GUI.color = cor;
 					
 					GUI.Box(new Rect(-110, -200, 1500, 1200), string.Empty, "preto");
 					
-					alfa = 1;
 					cor = GUI.color;
-					cor.a = alfa;
+					cor.a = 1;
 					GUI.color = cor;
 				}
 			}
@@ -506,9 +500,8 @@ public class GUIMenuPrincipal : MenuPrincipal
 		
 		if (!menuVisivel)
 		{
-			float alfa = Mathf.PingPong(Time.time, 1.5f);
 			Color cor = GUI.color;
-			cor.a = alfa;
+			cor.a = Mathf.PingPong(Time.time, 1.5f);
 			GUI.color = cor;
 			
 			// This group is closed in the second !menuVisivel block. Both conditions must stay
@@ -530,9 +523,8 @@ public class GUIMenuPrincipal : MenuPrincipal
 			
 			GUI.EndGroup();
 			
-			float alfa = 1;
 			Color cor = GUI.color;
-			cor.a = alfa;
+			cor.a = 1;
 			GUI.color = cor;
 		}
 		

@@ -6,10 +6,9 @@ public class IdiomaHelper : MonoBehaviour {
 	// Use this for initialization
 	public virtual void Start () {
 		//cria o Android java class
-		AndroidJavaClass javaClass = null;
 		// Created on every platform. The reply is expected on AlterarIdioma of this object, found
 		// by its name.
-		javaClass = new AndroidJavaClass("com.RenraniaInteractive.UnityLanguagePlugin.Idioma");
+		AndroidJavaClass javaClass = new AndroidJavaClass("com.RenraniaInteractive.UnityLanguagePlugin.Idioma");
 		//chama o método presente no Android java class
 		javaClass.CallStatic("GetIdioma", this.gameObject.name);
 	}

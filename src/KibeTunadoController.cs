@@ -83,10 +83,9 @@ public class KibeTunadoController : PlayerController {
 
 		// Faz a mágica de trazer o mussoumano de lado
 		// fator de rotação, ex pra virar pra esquerda, faz de 90 a 180 (e -90 e -180)
-		int z = 0; 
 		Quaternion q = transform.rotation;
 		Vector3 euler = q.eulerAngles;
-		euler.z = z;			// Seta o angulo no eixo Z para 0
+		euler.z = 0;			// Seta o angulo no eixo Z para 0
 		q.eulerAngles = euler;
 		transform.rotation = q;
 
@@ -110,9 +109,8 @@ public class KibeTunadoController : PlayerController {
 			// Faz o Kibe ir levantando o mussoumano de lado
 			if (subir){
 				Quaternion q = new Quaternion();
-				int z = 75; 
 				Vector3 euler = q.eulerAngles;
-				euler.z = z;			// Seta o angulo no eixo Z para 75
+				euler.z = 75;			// Seta o angulo no eixo Z para 75
 				q.eulerAngles = euler;
 				// Lerp by deltaTime * 4 covers about 6.7% of the remaining angle per frame at 60
 				// fps, so the tilt eases in rather than snapping.
@@ -126,9 +124,8 @@ public class KibeTunadoController : PlayerController {
 		// eased back toward zero.
 		if (!subir && transform.rotation.eulerAngles.z > 0 ){
 			Quaternion q = new Quaternion();
-			int z = 0; 
 			Vector3 euler = q.eulerAngles;
-			euler.z = z;			// Seta o angulo no eixo Z para 0
+			euler.z = 0;			// Seta o angulo no eixo Z para 0
 			q.eulerAngles = euler;
 
 			transform.rotation = Quaternion.Lerp(this.transform.rotation, q, Time.deltaTime * 3.5f); 

@@ -112,10 +112,9 @@ using System.Collections.Generic;
 			transporteVisualizado = transportes[indiceTransporte];		
 		}
 		
-		float x = transporteVisualizado.instanciaLoja.transform.position.x;
-		Vector3 posicaoCamera = (cameraTransportes.transform.position);
-		posicaoCamera.x = x;
-		cameraTransportes.transform.position = (posicaoCamera);
+		Vector3 posicaoCamera = cameraTransportes.transform.position;
+		posicaoCamera.x = transporteVisualizado.instanciaLoja.transform.position.x;
+		cameraTransportes.transform.position = posicaoCamera;
 		
 		carregandoTransportes = false;
 		
@@ -144,10 +143,9 @@ using System.Collections.Generic;
         Utilidades.SomDeAlternarBotoes();
 		
 		transporteVisualizado = t;
-		float x = transporteVisualizado.instanciaLoja.transform.position.x;
-		Vector3 posicaoCamera = (cameraTransportes.transform.position);
-		posicaoCamera.x = x;
-		cameraTransportes.transform.position = (posicaoCamera);
+		Vector3 posicaoCamera = cameraTransportes.transform.position;
+		posicaoCamera.x = transporteVisualizado.instanciaLoja.transform.position.x;
+		cameraTransportes.transform.position = posicaoCamera;
 	}
 	
     public virtual void ComprarTransporte(Transporte t)

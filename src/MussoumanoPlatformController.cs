@@ -176,7 +176,7 @@ public class MussoumanoPlatformController : MonoBehaviour
 	/// </summary>
 	public virtual void Carregar()
 	{
-		RaycastHit raycastHit = default(RaycastHit);
+		RaycastHit raycastHit;
 		if (Physics.Raycast(transform.position, transform.TransformDirection(Vector3.forward), out raycastHit, 0.7f) && raycastHit.collider.gameObject.rigidbody)
 		{
 			objetoCarregado = raycastHit.collider.gameObject.transform;
@@ -227,7 +227,7 @@ public class MussoumanoPlatformController : MonoBehaviour
 
 	public virtual bool NoChao()
 	{
-		RaycastHit raycastHit = default(RaycastHit);
+		RaycastHit raycastHit;
 		// The ray length is the capsule height / 1.7. For example, a height of 2 gives about 1.18,
 		// just past the half-height of 1.
 		return Physics.Raycast(transform.position, Vector3.down, out raycastHit, pCollider.height / 1.7f);
@@ -247,7 +247,7 @@ public class MussoumanoPlatformController : MonoBehaviour
 				direcao = Vector3.left;
 			}
 		}
-		RaycastHit raycastHit = default(RaycastHit);
+		RaycastHit raycastHit;
 		return !Physics.Raycast(transform.position, direcao, out raycastHit, 0.7f);
 	}
 

@@ -106,7 +106,6 @@ public class NaveMamilosController : PlayerController {
 		// Faz o Mussoumano olhar pra eixo X e ver se tem alguma coisa na frente
 		if (tiros > 0 && podeAtirar){
 			RaycastHit hit;
-			hit = new RaycastHit();
 
 			if (Physics.Raycast(transform.position, Vector3.right, out hit,  14)){
 

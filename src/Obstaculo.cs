@@ -130,7 +130,6 @@ public class Obstaculo : MonoBehaviour {
 			animation.Play();
 			if(audio)
 				audio.Play();
-			AnimationClip clipe=animation.clip;							//Pega o clip da animacao e aguarda sua duracao na cena
 			// Waits for the whole clip before hiding; the null check covers an object destroyed
 			// during the wait.
 			yield return new WaitForSeconds(animation.clip.length);

@@ -37,7 +37,7 @@ public class SistemaConquistas : MonoBehaviour
 
 	public virtual void OnDisable()
 	{
-		UnityEngine.Object.Destroy((TextosConquistas)GetComponent(typeof(TextosConquistas)));
+		UnityEngine.Object.Destroy(GetComponent(typeof(TextosConquistas)));
 	}
 
 	public virtual TextosConquistas GetTextosConquistas()

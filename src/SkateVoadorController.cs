@@ -24,9 +24,8 @@ public class SkateVoadorController : PlayerController {
 
 		// Gira o skate pra ele ficar deitado de lado
 		Quaternion q = meshTransporte.transform.rotation;
-		int y = 90; 
 		Vector3 euler = q.eulerAngles;
-		euler.y = y;			// Seta o angulo no eixo Y para 90
+		euler.y = 90;			// Seta o angulo no eixo Y para 90
 		q.eulerAngles = euler;
 
 		meshTransporte.transform.rotation = q;

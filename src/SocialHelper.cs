@@ -19,11 +19,8 @@ public class SocialHelper : MonoBehaviour {
 	
 	//se o login está trabalhando
 	public static bool Trabalhando(){
-		bool _r = false;
 		// Only the Google Play Games login state is consulted.
-		_r = GoogleGames.Trabalhando();
-		
-		return _r;
+		return GoogleGames.Trabalhando();
 	}
 	//se logou
 	public static bool Logado(){

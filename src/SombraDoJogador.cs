@@ -18,10 +18,9 @@ public class SombraDoJogador : MonoBehaviour
 	{
 		float diffY;
 		float alturaDoJogador;
-		float jogX = jogador.position.x;
 		Vector3 pos;
 		pos = transform.position;
-		pos.x = jogX;
+		pos.x = jogador.position.x;
 		transform.position = pos;
 		// diffY is how far the bottom of the player's collider sits above the shadow. While the
 		// player is above it, the shadow moves back in z by that gap. Otherwise z returns to 0.
