@@ -10,14 +10,14 @@ public class CustomizacoesCamelo : MonoBehaviour {
 	
 	public virtual void Awake(){
 		//no Awake, pois o CameloBlindadoController pede a arma e a resistencia logo ao instanciar o camelo
-		partes = new ParteCamelo[3];
+		partes = new ParteCamelo[pontos.Length];
 		ColocarPartes();
 	}
 	
 	//coloca as partes equipadas no CameloBlindado
 	public virtual void ColocarPartes(){
 		CameloBlindado cb = CameloBlindado.GetCameloBlindado();
-		for(int i = 0; i < 3; i++)
+		for(int i = 0; i < pontos.Length; i++)
 			ColocarParte((ParteCamelo)cb.GetPartePrefab((TipoDeParteCamelo)i).GetComponent(typeof(ParteCamelo)));
 	}
 	
@@ -30,6 +30,6 @@ public class CustomizacoesCamelo : MonoBehaviour {
 		partes[i].transform.parent = ponto;
 	}
 	
-	public virtual int GetResistencia(){ return ((ArmaduraCamelo)partes[1]).resistencia; }
-	public virtual ArmaCamelo GetArma(){ return (ArmaCamelo)partes[0]; }
+	public virtual int GetResistencia(){ return ((ArmaduraCamelo)partes[(int)TipoDeParteCamelo.ARMADURA]).resistencia; }
+	public virtual ArmaCamelo GetArma(){ return (ArmaCamelo)partes[(int)TipoDeParteCamelo.ARMA]; }
 }

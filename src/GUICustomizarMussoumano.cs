@@ -25,7 +25,7 @@ public class GUICustomizarMussoumano : CustomizarMussoumano
 		PlayerHUD.HUDSemBotaoLoja(playerInfo.GetMoedas(), playerInfo.GetEsmeraldas());
 		GUI.Label(new Rect(0, 20, 1280, 80), textos.GetTexto(TextosEnum.VISUAL), "textoGrandeCentro");
 		
-		for(int i = 0; i < 2; i++){
+		for(int i = 0; i < icones.Length; i++){
 			TipoDeParteMussoumano tipo = TipoDeParteMussoumano.COBERTURA + i;
 			GUI.SetNextControlName(tipo.ToString());
 			if(GUI.Button(new Rect(20, 140 + 110 * i, 109, 94), string.Empty, "botao")) TrocarSelecaoDeParte(tipo);

@@ -58,7 +58,7 @@ public class GUIMenuCustomizarCamelo : MenuCustomizarCamelo {
 		GUI.EndGroup();
 		
 		// Tipos de parte
-		for(int i = 0; i < 3; i++){
+		for(int i = 0; i < icones.Length; i++){
 			GUI.SetNextControlName(((TipoDeParteCamelo)i).ToString());
 			if(GUI.Button(new Rect(20, 140 + 110 * i, 109, 94), string.Empty, "botao"))
 				TrocarTipo((TipoDeParteCamelo)i);

@@ -75,7 +75,7 @@ public class Latifa : MonoBehaviour
         if (gaiola.rigidbody.angularVelocity.magnitude > 0)
             gaiola.rigidbody.angularVelocity = Vector3.zero;
         
-        latifaMesh.material.mainTextureOffset = textureOffset[Random.Range(0,4)];
+        latifaMesh.material.mainTextureOffset = textureOffset[Random.Range(0, textureOffset.Length)];
         audio.pitch = Random.Range(1.05f, 1.12f);
         audio.volume = 1; // FicouParaTras baixa o volume
         

@@ -33,7 +33,7 @@ public class MenuCustomizarCamelo : MonoBehaviour {
 		//carrega as partes so uma vez
 		if(partes == null){
 			partes = new List<ParteCamelo>[3];
-			for(int i = 0; i < 3; i++) partes[i] = new List<ParteCamelo>();
+			for(int i = 0; i < partes.Length; i++) partes[i] = new List<ParteCamelo>();
 			foreach(Object o in Resources.LoadAll("PartesCamelo")){
 				GameObject g = o as GameObject;
 				if(g){

@@ -25,7 +25,7 @@ public class PresenteDeNatal : ItemColetavel
 	{
 		base.OnEnable();
 		// The int overload of Random.Range excludes the maximum, so this index is 0 to 3.
-		mesh.material.mainTextureOffset = uvOffsets[UnityEngine.Random.Range(0, 4)];
+		mesh.material.mainTextureOffset = uvOffsets[UnityEngine.Random.Range(0, uvOffsets.Length)];
 	}
 
 	public override void Start()
