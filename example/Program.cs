@@ -77,9 +77,9 @@ static class Program
 
 	// "gamecenter PLACAR PONTOS" ou "gamecenter CONQUISTA": a conta de quem já jogou
 	static void GameCenter(string arg){
-		string[] g = arg.Split(' ');
+		string[] partes = arg.Split(' ');
 		long pontos;
-		if (g.Length == 2 && long.TryParse(g[1], out pontos)) Social.ReportScore(pontos, g[0], r => {});
+		if (partes.Length == 2 && long.TryParse(partes[1], out pontos)) Social.ReportScore(pontos, partes[0], r => {});
 		else Social.ReportProgress(arg, 100, r => {});
 	}
 
@@ -108,9 +108,9 @@ static class Program
 	// O que a última passada do OnGUI desenhou: tipo, texto (ou imagem, ou estilo), #nome, x,y largura x altura
 	static void Tela(){
 		foreach (GUIDraw d in Host.Drawn){
-			string o = !string.IsNullOrEmpty(d.Text) ? "\"" + d.Text + "\"" : d.Image != null ? "[" + d.Image.name + "]" : d.Style;
+			string conteudo = !string.IsNullOrEmpty(d.Text) ? "\"" + d.Text + "\"" : d.Image != null ? "[" + d.Image.name + "]" : d.Style;
 			Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0} {1}{2} {3:0},{4:0} {5:0}x{6:0}",
-				d.Kind, o, d.Name != null ? " #" + d.Name : "", d.Rect.x, d.Rect.y, d.Rect.width, d.Rect.height));
+				d.Kind, conteudo, d.Name != null ? " #" + d.Name : "", d.Rect.x, d.Rect.y, d.Rect.width, d.Rect.height));
 		}
 		Console.WriteLine("--");
 	}

@@ -61,9 +61,9 @@ namespace UnityEngine
 		{
 			get
 			{
-				Vector3 s = transform.lossyScale, z = Size, c = Center;
+				Vector3 s = transform.lossyScale, size = Size, c = Center;
 				return new Bounds(transform.position + transform.rotation * new Vector3(c.x * s.x, c.y * s.y, c.z * s.z),
-					new Vector3(Math.Abs(z.x * s.x), Math.Abs(z.y * s.y), Math.Abs(z.z * s.z)));
+					new Vector3(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y), Math.Abs(size.z * s.z)));
 			}
 		}
 	}
@@ -96,7 +96,7 @@ namespace UnityEngine
 		const float Gravity = -9.81f, Eps = 1e-4f;
 		internal static Dictionary<(Collider, Collider), bool> contacts = new Dictionary<(Collider, Collider), bool>();
 
-		static float A(Vector3 v, int i) => i == 0 ? v.x : i == 1 ? v.y : v.z;
+		static float Coord(Vector3 v, int i) => i == 0 ? v.x : i == 1 ? v.y : v.z;
 		static Vector3 Axis(int i, float d) => new Vector3(i == 0 ? d : 0, i == 1 ? d : 0, i == 2 ? d : 0);
 		// boxes as {min x, y, z, max x, y, z}; overlapping by more than eps on every axis
 		static float[] Box(Collider c) { var b = c.bounds; Vector3 l = b.min, h = b.max; return new[] { l.x, l.y, l.z, h.x, h.y, h.z }; }
@@ -124,7 +124,7 @@ namespace UnityEngine
 				bool inside = true;
 				for (int i = 0; i < 3 && near <= far; i++)
 				{
-					float o = A(origin, i), d = A(dir, i), lo = A(b.min, i), hi = A(b.max, i);
+					float o = Coord(origin, i), d = Coord(dir, i), lo = Coord(b.min, i), hi = Coord(b.max, i);
 					if (o <= lo || o >= hi) inside = false;
 					if (Math.Abs(d) < 1e-9f) { if (o < lo || o > hi) near = float.PositiveInfinity; continue; }
 					float t1 = (lo - o) / d, t2 = (hi - o) / d;
@@ -141,7 +141,7 @@ namespace UnityEngine
 			=> Live(layerMask).Where(c =>
 			{
 				Bounds b = c.bounds; float d = 0;
-				for (int i = 0; i < 3; i++) { float p = A(position, i), q = Math.Max(A(b.min, i), Math.Min(p, A(b.max, i))); d += (p - q) * (p - q); }
+				for (int i = 0; i < 3; i++) { float p = Coord(position, i), q = Math.Max(Coord(b.min, i), Math.Min(p, Coord(b.max, i))); d += (p - q) * (p - q); }
 				return d <= radius * radius;
 			}).ToArray();
 
@@ -158,7 +158,7 @@ namespace UnityEngine
 				var mine = Enumerable.Range(0, cols.Length).Where(k => body[k] == rb).ToList();
 				foreach (int i in new[] { 1, 0, 2 })
 				{
-					float d = A(rb.velocity, i) * dt, back = 0;
+					float d = Coord(rb.velocity, i) * dt, back = 0;
 					if (d == 0) continue;
 					rb.transform.position += Axis(i, d);
 					foreach (int k in mine) box[k] = Box(cols[k]);
@@ -171,7 +171,7 @@ namespace UnityEngine
 						}
 					if (back == 0) continue;
 					rb.transform.position -= Axis(i, Math.Sign(d) * back);
-					rb.velocity -= Axis(i, A(rb.velocity, i));
+					rb.velocity -= Axis(i, Coord(rb.velocity, i));
 					foreach (int k in mine) box[k] = Box(cols[k]);
 				}
 				// what is still inside a solid collider (a collider that grew) goes out the shortest way
@@ -182,7 +182,7 @@ namespace UnityEngine
 						int s = Enumerable.Range(0, 6).OrderBy(a => a < 3 ? box[j][3 + a] - box[k][a] : box[k][a] - box[j][a - 3]).First(), i = s % 3;
 						float pen = s < 3 ? box[j][3 + i] - box[k][i] : box[j][i] - box[k][3 + i];
 						rb.transform.position += Axis(i, pen);
-						if (A(rb.velocity, i) * pen < 0) rb.velocity -= Axis(i, A(rb.velocity, i));
+						if (Coord(rb.velocity, i) * pen < 0) rb.velocity -= Axis(i, Coord(rb.velocity, i));
 						foreach (int m in mine) box[m] = Box(cols[m]);
 					}
 			}
@@ -206,8 +206,8 @@ namespace UnityEngine
 				Collider c = p.Item1, o = p.Item2;
 				if (now[p]) { Tell(c, "OnTriggerEnter", o); Tell(o, "OnTriggerEnter", c); continue; }
 				Bounds a = c.bounds, b = o.bounds;
-				int axis = Enumerable.Range(0, 3).OrderBy(i => Math.Min(A(a.max, i) - A(b.min, i), A(b.max, i) - A(a.min, i))).First();
-				var n = Axis(axis, A(a.center, axis) >= A(b.center, axis) ? 1 : -1);
+				int axis = Enumerable.Range(0, 3).OrderBy(i => Math.Min(Coord(a.max, i) - Coord(b.min, i), Coord(b.max, i) - Coord(a.min, i))).First();
+				var n = Axis(axis, Coord(a.center, axis) >= Coord(b.center, axis) ? 1 : -1);
 				Tell(c, "OnCollisionEnter", new Collision { collider = o, contacts = new[] { new ContactPoint { normal = n } } });
 				Tell(o, "OnCollisionEnter", new Collision { collider = c, contacts = new[] { new ContactPoint { normal = -n } } });
 			}

@@ -9,39 +9,39 @@ namespace UnityEngine
 	{
 		Vector3 pos, scale = new Vector3(1, 1, 1);
 		Quaternion rot = Quaternion.identity;
-		Transform up;
+		Transform parentTransform;
 		internal List<Transform> children = new List<Transform>();
 
 		public Vector3 localPosition { get => pos; set => pos = value; }
 		public Quaternion localRotation { get => rot; set => rot = value; }
 		public Vector3 localScale { get => scale; set => scale = value; }
-		internal Vector3 lossyScale => up == null ? scale : Mul(up.lossyScale, scale);
+		internal Vector3 lossyScale => parentTransform == null ? scale : Mul(parentTransform.lossyScale, scale);
 
 		public Vector3 position
 		{
-			get => up == null ? pos : up.position + up.rotation * Mul(up.lossyScale, pos);
-			set { if (up == null) pos = value; else { var s = up.lossyScale; var v = Inverse(up.rotation) * (value - up.position); pos = new Vector3(D(v.x, s.x), D(v.y, s.y), D(v.z, s.z)); } }
+			get => parentTransform == null ? pos : parentTransform.position + parentTransform.rotation * Mul(parentTransform.lossyScale, pos);
+			set { if (parentTransform == null) pos = value; else { var s = parentTransform.lossyScale; var v = Inverse(parentTransform.rotation) * (value - parentTransform.position); pos = new Vector3(SafeDivide(v.x, s.x), SafeDivide(v.y, s.y), SafeDivide(v.z, s.z)); } }
 		}
 		public Quaternion rotation
 		{
-			get => up == null ? rot : up.rotation * rot;
-			set => rot = up == null ? value : Inverse(up.rotation) * value;
+			get => parentTransform == null ? rot : parentTransform.rotation * rot;
+			set => rot = parentTransform == null ? value : Inverse(parentTransform.rotation) * value;
 		}
 
 		// keeps the world position and rotation, as the engine does
 		public Transform parent
 		{
-			get => up;
+			get => parentTransform;
 			set
 			{
 				var p = position; var r = rotation;
-				Host.Activation(gameObject, () => { up?.children.Remove(this); up = value; value?.children.Add(this); });
+				Host.Activation(gameObject, () => { parentTransform?.children.Remove(this); parentTransform = value; value?.children.Add(this); });
 				position = p; rotation = r;
 			}
 		}
 		internal void SetLocal(Transform from, Transform parent)
 		{
-			pos = from.pos; rot = from.rot; scale = from.scale; up = parent;
+			pos = from.pos; rot = from.rot; scale = from.scale; parentTransform = parent;
 			parent?.children.Add(this);
 		}
 
@@ -58,7 +58,7 @@ namespace UnityEngine
 		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
 		static Vector3 Mul(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
-		static float D(float a, float b) => b == 0 ? 0 : a / b;
+		static float SafeDivide(float a, float b) => b == 0 ? 0 : a / b;
 		static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
 	}
 }
