@@ -16,13 +16,13 @@ public class Opcoes {
 	/// vibrar is assigned directly rather than through SetVibrar, so building options never
 	/// vibrates. The other setters apply audio and frame rate at once.
 	/// </summary>
-	public Opcoes(bool v, bool a, Idioma i, bool d, bool m, bool g){
-		vibrar = v;
-		SetAudio(a);
-		SetIdioma(i);
-		SetDicas(d);
-		SetModoEconomico(m);
-		SetSocial(g);
+	public Opcoes(bool _vibrar, bool _audio, Idioma _idioma, bool _dicas, bool _modoEconomico, bool _social){
+		vibrar = _vibrar;
+		SetAudio(_audio);
+		SetIdioma(_idioma);
+		SetDicas(_dicas);
+		SetModoEconomico(_modoEconomico);
+		SetSocial(_social);
 	}
 	
 	public static Opcoes GetOpcoes(){
