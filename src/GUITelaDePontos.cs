@@ -45,12 +45,13 @@ public class GUITelaDePontos : TelaDePontos
 		}
 		else if(telaAtiva == TelasFimDeJogo.CONQUISTAS){
 			GUI.Label(new Rect(0, 20, 1280, 80), textos.GetTexto(TextosEnum.CONQUISTAS_ALCANCADAS), "textoGrandeCentro");
-			// Duas colunas de até 6 conquistas: nome, descrição e prêmio
+			// Colunas de até 6 conquistas (nome, descrição e prêmio): duas, ou mais e mais estreitas para que todas caibam na tela
+			int passo = 1180 / Mathf.Max(2, (conquistas.Length + 5) / 6);
 			for(int i = 0; i < conquistas.Length; i++){
-				GUI.BeginGroup(new Rect(60 + (i / 6) * 590, 120 + (i % 6) * 70, 570, 70));
-					GUI.Label(new Rect(0, 0, 450, 36), textosConquistas.GetNome(conquistas[i].codigo), "textoNormalEsquerda");
-					GUI.Label(new Rect(0, 34, 450, 32), textosConquistas.GetDescricao(conquistas[i].codigo), "texto");
-					GUI.Label(new Rect(450, 0, 120, 36), "+" + conquistas[i].premio, "textoNormalDireita");
+				GUI.BeginGroup(new Rect(60 + (i / 6) * passo, 120 + (i % 6) * 70, passo - 20, 70));
+					GUI.Label(new Rect(0, 0, passo - 140, 36), textosConquistas.GetNome(conquistas[i].codigo), "textoNormalEsquerda");
+					GUI.Label(new Rect(0, 34, passo - 140, 32), textosConquistas.GetDescricao(conquistas[i].codigo), "texto");
+					GUI.Label(new Rect(passo - 140, 0, 120, 36), "+" + conquistas[i].premio, "textoNormalDireita");
 				GUI.EndGroup();
 			}
 			GUI.Label(new Rect(240, 550, 800, 50), textos.GetTexto(TextosEnum.RECOMPENSA) + ": " + recompensa + " " + textos.GetTexto(TextosEnum.MOEDAS), "textoMedioGrandeCentro");

@@ -86,6 +86,10 @@ public class TelasDaCorrida
 		Desistir();
 		Conquista[] cs = ((SistemaConquistas)GameManager.GetGameManager().GetComponent(typeof(SistemaConquistas))).GetConquistas();
 		Assert.All(cs, c => Assert.Equal(c.tipo != "latifas_seguidas", Info().conquistas.Contains(c.codigo)));
+		// A tela delas mostra cada uma (o prêmio, "+N") dentro dos 1280 x 720
+		Clicar("Next");
+		Assert.Equal(cs.Count(c => c.tipo != "latifas_seguidas"), Host.Drawn.Count(g => g.Text.StartsWith("+")));
+		Assert.All(Host.Drawn.Where(g => g.Style != "boxBgTransparente"), g => Assert.True(g.Rect.x >= 0 && g.Rect.x + g.Rect.width <= 1280 && g.Rect.y >= 0 && g.Rect.y + g.Rect.height <= 720, g.Text));
 		Assert.Empty(Host.Errors);
 	}
 
